@@ -178,7 +178,7 @@ public class Globle {
 			PlayerPrefs.SetInt(string.Format("item{0}",Globle.allMissiles[i]._id),Globle.allMissiles[i]._num<0?0:Globle.allMissiles[i]._num);
 		}
 		
-		PlayerPrefs.SetString("PlayerName",Globle.name);
+		PlayerPrefs.SetString("playerName",Globle.name);
 		PlayerPrefs.SetInt("playerLv",Globle.lv);
 		PlayerPrefs.SetInt("playerStar",Globle.star);
 		PlayerPrefs.SetInt("money",Globle.money);

@@ -65,10 +65,10 @@ public class ReadyRoom : MonoBehaviour {
         string pMaterial = string.Empty;
         for (int i = 0; i < Globle.allPlanes.Count; i++ )
         {
-            if(Globle.usedPlane == (Globle.allPlanes[i] as PlaneData)._id)
+            if(Globle.usedPlane == ((PlaneData)Globle.allPlanes[i])._id)
             {
-                 pId = (Globle.allPlanes[i] as PlaneData)._modelId;
-                 pMaterial = (Globle.allPlanes[i] as PlaneData)._material;
+                 pId = ((PlaneData)Globle.allPlanes[i])._modelId;
+                 pMaterial = ((PlaneData)Globle.allPlanes[i])._material;
             }
         }
 

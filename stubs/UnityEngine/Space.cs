@@ -1,0 +1,7 @@
+// Stand-in for UnityEngine.Space: the frame a Transform rotation is given in.
+namespace UnityEngine {
+	public enum Space {
+		World = 0,
+		Self = 1
+	}
+}
