@@ -2,6 +2,7 @@
 // (the [Scene] builders), registers the prefabs (the [Prefabs] registrations), runs frames and feeds the
 // typed input; every log line, scene change and Android call is printed.
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
@@ -32,6 +33,7 @@ public class Player {
 	/// <summary>Starts the game: preferences from prefsFile, the data folder, the prefabs, the start scene.</summary>
 	public Player(string prefsFile, string dataPath, TextWriter echo) {
 		this.echo = echo;
+		FreshStatics();
 		Engine.Reset();
 		Engine.Output = Print;
 		Engine.DataPath = dataPath;
@@ -52,6 +54,35 @@ public class Player {
 		Engine.Build(() => { foreach (MethodInfo m in prefabs) m.Invoke(null, null); });
 		Engine.LoadScene(StartScene);
 		Engine.Frame();
+	}
+
+	static Dictionary<FieldInfo, object> firstStatics;
+
+	/// <summary>Each start is a new run of the game: the scripts' static fields (Globle and the rest) get back the values a new process gives them.</summary>
+	static void FreshStatics() {
+		if (firstStatics == null) {
+			firstStatics = new Dictionary<FieldInfo, object>();
+			foreach (Type t in typeof(Globle).Assembly.GetTypes()) {
+				foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)) {
+					if (!f.IsLiteral && !f.IsInitOnly && !t.IsGenericTypeDefinition) {
+						firstStatics[f] = Copy(f.GetValue(null));
+					}
+				}
+			}
+		}
+		foreach (KeyValuePair<FieldInfo, object> field in firstStatics) {
+			field.Key.SetValue(null, Copy(field.Value));
+		}
+	}
+
+	static object Copy(object value) {
+		if (value is Array) {
+			return ((Array)value).Clone();
+		}
+		if (value is ArrayList) {
+			return new ArrayList((ArrayList)value);
+		}
+		return value;
 	}
 
 	bool Load(string name) {

@@ -15,6 +15,11 @@ public static class Play {
 		return new Player(prefsFile ?? Path.Combine(Path.GetTempPath(), "prefs-" + Guid.NewGuid() + ".txt"), DataPath, null);
 	}
 
+	/// <summary>A new pilot of that name: tap at login, the name typed and confirmed, on to the main menu.</summary>
+	public static Player NewPilot(string name = "Ace") {
+		return Start().Run("tap", "type inPutName " + name, "click confirm", "wait 1");
+	}
+
 	public static Player Run(this Player player, params string[] commands) {
 		foreach (string command in commands) {
 			player.Command(command);
