@@ -51,6 +51,7 @@ public class EquipItem : MonoBehaviour {
 			{
 				missileSelected.SetActive(true);
 				missileSelected.transform.localPosition = missilesBtn[i].transform.localPosition+new Vector3(-20,65,0);
+				s = i;
 			}
 		}
 	}

@@ -660,8 +660,9 @@ public class PlaneShop : MonoBehaviour
 			}
 			Debug.Log(evolevPlane._id);
 			
-			// Stages already owned hide the purchase button. Only the next stage can be bought;
-			// later stages show a price but the button is disabled.
+			// Stages already owned hide the purchase button; it comes back for the others. Only the
+			// next stage can be bought; later stages show a price but the button is disabled.
+			evolution.transform.Find("purchase").gameObject.SetActive(true);
 			if(arrowIndex <= _planeChoosed._evolutionLv)
 			{
 				GameObject.Find("Evolution/purchase").SetActive(false);
@@ -700,19 +701,19 @@ public class PlaneShop : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// Raises _evolutionLv to the arrow stage. The currency comes from evolevPlane, but the price
-	/// compared is _planeChoosed._cost.
+	/// Raises _evolutionLv to the arrow stage when gold or medals, as evolevPlane asks, exceed its
+	/// price. Nothing is charged, written back to Globle.allPlanes or saved.
 	/// </summary>
 	void evolevClicked()
 	{
         //buy
 		if(evolevPlane._costType >= 1) {
-			if(Globle.gold > _planeChoosed._cost) {
+			if(Globle.gold > evolevPlane._cost) {
 				_planeChoosed._evolutionLv = arrowIndex;
 			}
 		}
 		else {
-			if(Globle.money > _planeChoosed._cost)	{
+			if(Globle.money > evolevPlane._cost)	{
 				_planeChoosed._evolutionLv = arrowIndex;
 			}
 		}

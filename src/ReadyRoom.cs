@@ -360,6 +360,7 @@ public class ReadyRoom : MonoBehaviour {
         }
 
         int index = 0;
+        Globle.item_a = Globle.item_b = Globle.missile = string.Empty;
         items[0].normalSprite = "Frame_Item_Empty02";
         items[0].hoverSprite = "Frame_Item_Empty02";
         items[0].pressedSprite = "Frame_Item_Empty02";

@@ -31,7 +31,7 @@ public class UIGrid : MonoBehaviour {
 		int y = 0;
 		for (int i = 0; i < children.Count; i++) {
 			Transform t = children[i];
-			t.localPosition = new Vector3(cellWidth * x, -cellHeight * y, t.localPosition.z);
+			t.localPosition = new Vector3(x * cellWidth, -y * cellHeight, t.localPosition.z);
 			if (++x >= maxPerLine && maxPerLine > 0) {
 				x = 0;
 				++y;
