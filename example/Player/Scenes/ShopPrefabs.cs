@@ -99,11 +99,18 @@ public static class ShopParts {
 		}
 	}
 
-	/// <summary>The rest both shops have: the list's scroll bar, the model layer, the guide (a click removes it) and the arrows (tags 0 and 2).</summary>
+	/// <summary>The rest both shops have: the list's scroll bar, the model layer that a drag spins, the guide arrow (a click removes it) and the arrows (tags 0 and 2).</summary>
 	public static void Common(GameObject shop, out UIScrollBar scrollbar, out GameObject modelLayer) {
 		scrollbar = Make.Go("ScrollBar", shop).AddComponent<UIScrollBar>();
 		modelLayer = Make.Go("Model", shop);
-		Make.Button(shop, "Guide", shop, "guideClicked");
+		TouchEvent spin = modelLayer.AddComponent<TouchEvent>();
+		spin._y = 30;
+		spin.speed = 100;
+		spin.x_min = 400;
+		spin.x_max = 1280;
+		spin.y_min = 160;
+		spin.y_max = 400;
+		Make.Button(shop, "Guide", shop, "guideClicked").AddComponent<ArrowAnim>();
 		Make.Button(shop, "ArrowBack", shop, "arrowClicked", "0");
 		Make.Button(shop, "ArrowNext", shop, "arrowClicked", "2");
 	}
