@@ -35,8 +35,8 @@ public class MenuTests {
 
 	[Fact]
 	public void J2_ReturningPilotGoesStraightToTheMenuWithHisSavedProfile() {
-		string prefs = Path.Combine(Path.GetTempPath(), "prefs-" + Guid.NewGuid() + ".txt");
-		Player first = Play.Start(prefs).Run("tap", "type inPutName Ace", "click confirm", "wait 1");
+		string prefs = Play.NewPrefs();
+		Player first = Play.NewPilot(prefs);
 		Globle.gold = 120;
 		Globle.money = 7;
 		Globle.lv = 5;

@@ -53,8 +53,8 @@ public class OffersTests {
 	[InlineData(6, "PlaneGiftBtn PlaneGiftBuy", "成功获得礼包！", "11017+10 plane:12008+1")]
 	[InlineData(7, "GunGiftBtn GunGiftBuy", "成功获得礼包！", "11018+10 gun:10007+1")]
 	public void PaidResultReachesItsOwnerAndGrantsItsGoodsSaved(int type, string clicks, string title, string grants) {
-		string prefs = Prefs();
-		Player p = Pilot(prefs);
+		string prefs = Play.NewPrefs();
+		Player p = Play.NewPilot(prefs);
 		Dictionary<string, int> before = State();
 		p.Run(clicks.Split(' ').Select(c => "click " + c).ToArray());
 		Billing(type).billingFished("true");
@@ -84,8 +84,8 @@ public class OffersTests {
 
 	[Fact]
 	public void PacksTwoAndFourAreRefusedOncePaidAlsoInTheNextRun() {
-		string prefs = Prefs();
-		Player p = Pilot(prefs).Run("click GiftShopBtn", "click GiftBuy_2");
+		string prefs = Play.NewPrefs();
+		Player p = Play.NewPilot(prefs).Run("click GiftShopBtn", "click GiftBuy_2");
 		Billing(5).billingFished("true");
 		p.Run("click AlertConfirm", "click GiftShopBtn", "click GiftBuy_4");
 		Billing(5).billingFished("true");
@@ -103,8 +103,8 @@ public class OffersTests {
 
 	[Fact]
 	public void FirstPayRewardIsClaimedOnceAfterAPaidMedalPurchase() {
-		string prefs = Prefs();
-		Player p = Pilot(prefs).Run("click FirstPayBtn", "click FirstPayGet", "click FirstPayPay", "click Buy01");
+		string prefs = Play.NewPrefs();
+		Player p = Play.NewPilot(prefs).Run("click FirstPayBtn", "click FirstPayGet", "click FirstPayPay", "click Buy01");
 		Billing(1).billingFished("true");
 		p.Run("click AlertConfirm", "click QuickClose", "wait 1");
 		Dictionary<string, int> before = State();
@@ -118,14 +118,6 @@ public class OffersTests {
 		p = Play.Start(prefs).Run("tap", "wait 1", "click FirstPayBtn", "click FirstPayGet");
 		Assert.NotNull(GameObject.Find("FirstPayInfo"));
 		Assert.Equal(string.Empty, Diff(after, State()));
-	}
-
-	static string Prefs() {
-		return Path.Combine(Path.GetTempPath(), "prefs-" + Guid.NewGuid() + ".txt");
-	}
-
-	static Player Pilot(string prefs) {
-		return Play.Start(prefs).Run("tap", "type inPutName Ace", "click confirm", "wait 1");
 	}
 
 	/// <summary>The scene's billing object of that type, on which the SMS SDK would report the result.</summary>

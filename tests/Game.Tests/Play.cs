@@ -10,14 +10,19 @@ public static class Play {
 		get { return Path.Combine(AppContext.BaseDirectory, "Data"); }
 	}
 
-	/// <summary>A new game on an empty preferences file (or the one given, for a returning pilot).</summary>
-	public static Player Start(string prefsFile = null) {
-		return new Player(prefsFile ?? Path.Combine(Path.GetTempPath(), "prefs-" + Guid.NewGuid() + ".txt"), DataPath, null);
+	/// <summary>A preferences file that does not exist yet.</summary>
+	public static string NewPrefs() {
+		return Path.Combine(Path.GetTempPath(), "prefs-" + Guid.NewGuid() + ".txt");
 	}
 
-	/// <summary>A new pilot of that name: tap at login, the name typed and confirmed, on to the main menu.</summary>
-	public static Player NewPilot(string name = "Ace") {
-		return Start().Run("tap", "type inPutName " + name, "click confirm", "wait 1");
+	/// <summary>A new game on an empty preferences file (or the one given, for a returning pilot).</summary>
+	public static Player Start(string prefsFile = null) {
+		return new Player(prefsFile ?? NewPrefs(), DataPath, null);
+	}
+
+	/// <summary>A new pilot named Ace (saved in prefsFile when given): tap at login, the name typed and confirmed, on to the main menu.</summary>
+	public static Player NewPilot(string prefsFile = null) {
+		return Start(prefsFile).Run("tap", "type inPutName Ace", "click confirm", "wait 1");
 	}
 
 	public static Player Run(this Player player, params string[] commands) {

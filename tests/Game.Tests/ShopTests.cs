@@ -9,13 +9,9 @@ public class ShopTests {
 	const string Arms = "label UI Root/Panel/ArmsShop/";
 	const string Alert = "label UI Root/SelectAlert(Clone)/Board/Title: ";
 
-	static string NewPrefs() {
-		return Path.Combine(Path.GetTempPath(), "prefs-" + Guid.NewGuid() + ".txt");
-	}
-
 	/// <summary>A new pilot (saved in prefs when given) who opens that shop from the root menu.</summary>
 	static Player NewPilotIn(string menu, string prefs = null) {
-		return Play.Start(prefs).Run("tap", "type inPutName Ace", "click confirm", "wait 1", "click RootMenu/" + menu);
+		return Play.NewPilot(prefs).Run("click RootMenu/" + menu);
 	}
 
 	/// <summary>The pilot of that prefs file coming back and opening that shop.</summary>
@@ -25,7 +21,7 @@ public class ShopTests {
 
 	[Fact]
 	public void J9PlaneShopFiltersByRankBuysWithGoldAndChoosesThePlaneInUse() {
-		string prefs = NewPrefs();
+		string prefs = Play.NewPrefs();
 		string output = NewPilotIn("Plane", prefs).Run("screen", "quit").Output();
 		Assert.Contains("scene: PlaneShop", output);
 		Assert.Contains("Grid/cell1: Plane12001", output);
@@ -62,7 +58,7 @@ public class ShopTests {
 
 	[Fact]
 	public void J10ArmsShopBuysWithMedalsEquipsAndUpgradesTheGun() {
-		string prefs = NewPrefs();
+		string prefs = Play.NewPrefs();
 		Player player = NewPilotIn("Arms", prefs).Run("screen");
 		string output = player.Output();
 		Assert.Contains("scene: ArmsShop", output);

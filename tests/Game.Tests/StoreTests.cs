@@ -13,7 +13,7 @@ public class StoreTests {
 
 	/// <summary>A new pilot (saved in prefs when given) in the store.</summary>
 	static Player NewPilotInStore(string prefs = null) {
-		return Play.Start(prefs).Run("tap", "type inPutName Ace", "click confirm", "wait 1", "click RootMenu/Shop");
+		return Play.NewPilot(prefs).Run("click RootMenu/Shop");
 	}
 
 	/// <summary>What the screen shows after these commands.</summary>
@@ -178,7 +178,7 @@ public class StoreTests {
 
 	[Fact]
 	public void Pack15004GrantsItsGoldAndMedalsOnceEvenInALaterRun() {
-		string prefs = Path.Combine(Path.GetTempPath(), "prefs-" + Guid.NewGuid() + ".txt");
+		string prefs = Play.NewPrefs();
 		NewPilotInStore(prefs).Run("click Gifts", "click BoardGifts/ConsumablesUp_D", "click GiftsBuy", "quit");
 		Assert.Equal(500, Globle.gold);
 		Assert.Equal(5, Globle.money);
