@@ -563,6 +563,7 @@ public class fightManager : MonoBehaviour {
 		
 		if (mark < 3) {
 			item_L [mark].useMax = item_L [mark].useMax - 1;
+			item_L [mark].useTime = Time.time + item_L [mark].cd;
 			for (int i = 0; i < 5; i++) {
 				if (Globle.allItems [i]._id == "" + item_L [mark].itemId) {
 					Globle.allItems [i]._num = Globle.allItems [i]._num - 1;

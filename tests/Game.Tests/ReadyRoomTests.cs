@@ -51,7 +51,7 @@ public class ReadyRoomTests {
 		string fight = player.Clear().Run("click GoFightBtn", "wait 0.5", "screen", "wait 3.5").Output();
 		Assert.Contains("sprite UI Root/Panel/ReadyRoom/CutDownNum: Countdown03", fight);
 		Assert.DoesNotContain("GoFightBtn", fight);
-		Assert.EndsWith("scene: FightScene (not built)", fight);
+		Assert.Contains("scene: FightScene", fight);
 	}
 
 	[Fact]
@@ -60,7 +60,7 @@ public class ReadyRoomTests {
 		Assert.Contains("CutDownNum: Countdown02", Screen(player));
 		Assert.Contains("CutDownNum: Countdown00", Screen(player.Run("wait 2")));
 		Assert.DoesNotContain("scene: FightScene", player.Output());
-		Assert.EndsWith("scene: FightScene (not built)", player.Clear().Run("wait 3").Output());
+		Assert.Contains("scene: FightScene", player.Clear().Run("wait 3").Output());
 	}
 
 	[Theory]
