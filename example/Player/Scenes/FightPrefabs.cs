@@ -1,5 +1,5 @@
 // The fight's art and pop-ups: the enemy's fire, missiles, the rank badge effect, the streak boxes, the loss offers'
-// info frame and pay tips; and the parts the fight looks up inside the plane and gun models that the shops share.
+// info frame and pay tips. The plane and gun models, with the parts the fight looks up in them, are ShopPrefabs'.
 using UnityEngine;
 
 public static class FightPrefabs {
@@ -53,60 +53,5 @@ public static class FightPrefabs {
 		tips.btnLable = Make.Label(confirm, "Label", "确 定");
 		Make.Button(board, "TipsClose", panel, "closeCallBack");
 		Engine.Prefab("prefab/giftInfoPanel", panel);
-	}
-
-	/// <summary>
-	/// The plane and gun models are registered by the shops, which show them; the fight looks deeper into the same
-	/// assets. Called as the fight scene is built, after every registration, this gives the model the
-	/// fight's parts when it lacks them: under the mesh (the child named after the
-	/// model, tagged model) the hit zones jm01 (body), Object01 (the two wings), Object02 (empennage) and Object03 (head),
-	/// collider spheres around the point the chase camera aims at (two units above the origin); beside it the fires
-	/// planefire-S/M/L (particle emitters), the missile explosions Explosion_l/m/r and the smoke yanwu1/2.
-	/// </summary>
-	public static void FitPlane(string model) {
-		GameObject root = (GameObject)Resources.Load("Models/plane/planeeffects/" + model, typeof(GameObject));
-		if (root.transform.Find("planefire-M") != null) {
-			return;
-		}
-		Transform meshT = root.transform.Find(model);
-		GameObject mesh = meshT != null ? meshT.gameObject : Make.Go(model, root);
-		mesh.tag = "model";
-		if (mesh.renderer == null) {
-			mesh.AddComponent<Renderer>();
-		}
-		Zone(Make.Go("jm01", mesh, "body"), 0f, 2f, 0f, 1.2f);
-		GameObject wing = Make.Go("Object01", mesh, "wing");
-		Zone(wing, -2.4f, 2f, 0.3f, 1.2f);
-		Zone(wing, 2.4f, 2f, 0.3f, 1.2f);
-		Zone(Make.Go("Object02", mesh, "empennage"), 0f, 3.1f, -2.4f, 0.85f);
-		Zone(Make.Go("Object03", mesh, "head"), 0f, 1.5f, 2.8f, 1.2f);
-		foreach (string size in new[] { "S", "M", "L" }) {
-			Make.Go("planefire-" + size, root).AddComponent<ParticleEmitter>();
-		}
-		foreach (string side in new[] { "l", "m", "r" }) {
-			Make.Go("Explosion_" + side, root).AddComponent<ParticleSystem>();
-		}
-		for (int i = 1; i <= 2; i++) {
-			Make.Go("yanwu" + i, root).AddComponent<ParticleSystem>();
-		}
-	}
-
-	static void Zone(GameObject part, float x, float y, float z, float radius) {
-		Collider zone = part.AddComponent<Collider>();
-		zone.center = new Vector3(x, y, z);
-		zone.radius = radius;
-	}
-
-	/// <summary>The gun model with the effects the fight switches (repair, overload, level-up, fire, cooling) and its firing animation.</summary>
-	public static void FitGun(string path) {
-		GameObject gun = (GameObject)Resources.Load(path, typeof(GameObject));
-		foreach (string effect in new[] { "repair", "gun_overload", "gun_levelup", "gunfire", "cooling" }) {
-			if (gun.transform.Find(effect) == null) {
-				Make.Go(effect, gun);
-			}
-		}
-		if (gun.animation == null) {
-			gun.AddComponent<Animation>().AddClip("fire", 0.3f);
-		}
 	}
 }

@@ -6,14 +6,6 @@ using UnityEngine;
 public static class FightScene {
 	[Scene("FightScene")]
 	static void Build() {
-		// The models the fight instantiates, with the parts it looks up in them.
-		for (int i = 0; i < plane.Instance().num(); i++) {
-			if (plane.Instance().get(i, "planeId") == Globle.enemyPlane) {
-				FightPrefabs.FitPlane(plane.Instance().get(i, "modelId"));
-			}
-		}
-		FightPrefabs.FitGun("Models/gun/guneffects/gun0" + (int.Parse(Globle.usedGun) - 10000) + "_animation");
-
 		// The chase camera: behind the enemy's start (0, 0, 15), looking ahead; its skybox child.
 		GameObject cam = Make.Go("Main Camera", null, "MainCamera");
 		cam.transform.position = new Vector3(0f, 0f, -50f);

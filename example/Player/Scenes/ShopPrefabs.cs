@@ -6,12 +6,32 @@ public static class ShopPrefabs {
 	static void Register() {
 		Cell("Prefab/PlaneCell").AddComponent<PlaneCell>().Link();
 		Cell("Prefab/ArmCell").AddComponent<ArmCell>().Link();
-		// Plane previews: an effects prefab per model, holding the model itself (it takes the plane's material) and a line of its trail.
+		// Planes: an effects prefab per model, holding the model itself (tagged model: it takes the plane's material),
+		// a line of its trail, and what the fight looks up in the enemy: under the model the hit zones jm01 (body),
+		// Object01 (the two wings), Object02 (empennage) and Object03 (head), collider spheres around the point the
+		// chase camera aims at (two units above the origin); beside it the fires planefire-S/M/L, the missile
+		// explosions Explosion_l/m/r and the smoke yanwu1/2.
 		for (int i = 0; i < plane.Instance().num(); i++) {
 			string model = plane.Instance().get(i, "modelId");
 			GameObject effects = Make.Go(model, null);
-			Make.Go(model, effects).AddComponent<Renderer>();
+			GameObject mesh = Make.Go(model, effects, "model");
+			mesh.AddComponent<Renderer>();
 			Make.Go("Line", Make.Go("Line001", effects)).AddComponent<Renderer>();
+			Zone(Make.Go("jm01", mesh, "body"), 0f, 2f, 0f, 1.2f);
+			GameObject wing = Make.Go("Object01", mesh, "wing");
+			Zone(wing, -2.4f, 2f, 0.3f, 1.2f);
+			Zone(wing, 2.4f, 2f, 0.3f, 1.2f);
+			Zone(Make.Go("Object02", mesh, "empennage"), 0f, 3.1f, -2.4f, 0.85f);
+			Zone(Make.Go("Object03", mesh, "head"), 0f, 1.5f, 2.8f, 1.2f);
+			foreach (string size in new[] { "S", "M", "L" }) {
+				Make.Go("planefire-" + size, effects).AddComponent<ParticleEmitter>();
+			}
+			foreach (string side in new[] { "l", "m", "r" }) {
+				Make.Go("Explosion_" + side, effects).AddComponent<ParticleSystem>();
+			}
+			for (int n = 1; n <= 2; n++) {
+				Make.Go("yanwu" + n, effects).AddComponent<ParticleSystem>();
+			}
 			Engine.Prefab("Models/plane/planeeffects/" + model, effects);
 		}
 		Engine.Prefab("Models/levelupeffects/planelevelup", Make.Go("planelevelup", null));
@@ -20,11 +40,18 @@ public static class ShopPrefabs {
 			string model = machineGun.Instance().get(i, "modelId");
 			GameObject gun = Make.Go(model, null);
 			gun.AddComponent<Animation>().AddClip("idle", 1f);
+			// The effects the shop hides and shows and the fight switches.
 			foreach (string effect in new[] { "gun_overload", "gun_levelup", "gunfire", "cooling", "repair" }) {
 				Make.Go(effect, gun);
 			}
 			Engine.Prefab("Models/gun/guneffects/" + model, gun);
 		}
+	}
+
+	static void Zone(GameObject part, float x, float y, float z, float radius) {
+		Collider zone = part.AddComponent<Collider>();
+		zone.center = new Vector3(x, y, z);
+		zone.radius = radius;
 	}
 
 	// A list cell: its sprite, the type and "new" icons, a message to the shop's cellClicked (the shop sets the target).
