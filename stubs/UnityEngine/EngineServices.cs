@@ -1,4 +1,4 @@
-// Stand-in for the Unity runtime's services, the SERVICES part of Engine: input fed by the player, registered resources, the prefs file, and the per-frame time, animation and input upkeep.
+// Stand-in for the Unity runtime's services, its part of Engine: input fed by the player, registered resources, the prefs file, and the per-frame time, animation and input upkeep.
 using System.Collections.Generic;
 using System.IO;
 
