@@ -98,7 +98,7 @@ public class ContinueStreak : MonoBehaviour {
 			obj.transform.localPosition = new Vector3(0,0,0);
 			
 			SelectAlert selectAlert =  obj.GetComponent<SelectAlert>();
-			selectAlert.initAlert(2);
+			selectAlert.initAlert(1);
 			
 			Destroy(transform.gameObject);
 		}

@@ -662,7 +662,7 @@ public class PlaneShop : MonoBehaviour
 			
 			// Stages already owned hide the purchase button; it comes back for the others. Only the
 			// next stage can be bought; later stages show a price but the button is disabled.
-			evolution.transform.Find("purchase").gameObject.SetActive(true);
+			evolution.transform.FindChild("purchase").gameObject.SetActive(true);
 			if(arrowIndex <= _planeChoosed._evolutionLv)
 			{
 				GameObject.Find("Evolution/purchase").SetActive(false);

@@ -213,6 +213,7 @@ public class Player {
 		string folder = AppContext.BaseDirectory;
 		string prefs = args.Length > 0 ? args[0] : System.IO.Path.Combine(folder, "PlayerPrefs.txt");
 		Player player = new Player(prefs, System.IO.Path.Combine(folder, "Data"), Console.Out);
+		UnityEngine.Random.seed = Environment.TickCount;
 		string line;
 		while ((line = Console.ReadLine()) != null) {
 			if (!player.Command(line)) {

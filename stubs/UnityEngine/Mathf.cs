@@ -7,93 +7,19 @@ public static class Mathf {
 	public const float PI = 3.14159274f;
 	public const float Deg2Rad = PI / 180f;
 	public const float Rad2Deg = 180f / PI;
-	public const float Infinity = float.PositiveInfinity;
-	public const float NegativeInfinity = float.NegativeInfinity;
-	public static readonly float Epsilon = float.Epsilon;
 
 	public static float Abs(float f) { return Math.Abs(f); }
-	public static int Abs(int value) { return Math.Abs(value); }
-	public static float Floor(float f) { return (float)Math.Floor(f); }
-	public static float Ceil(float f) { return (float)Math.Ceiling(f); }
-	public static float Round(float f) { return (float)Math.Round(f); }
 	public static int FloorToInt(float f) { return (int)Math.Floor(f); }
-	public static int CeilToInt(float f) { return (int)Math.Ceiling(f); }
-	// As Unity: Math.Round, so halves go to the even number (2.5 gives 2).
-	public static int RoundToInt(float f) { return (int)Math.Round(f); }
-
 	public static float Sin(float f) { return (float)Math.Sin(f); }
-	public static float Cos(float f) { return (float)Math.Cos(f); }
-	public static float Tan(float f) { return (float)Math.Tan(f); }
-	public static float Asin(float f) { return (float)Math.Asin(f); }
-	public static float Acos(float f) { return (float)Math.Acos(f); }
-	public static float Atan(float f) { return (float)Math.Atan(f); }
-	public static float Atan2(float y, float x) { return (float)Math.Atan2(y, x); }
-	public static float Sqrt(float f) { return (float)Math.Sqrt(f); }
-	public static float Pow(float f, float p) { return (float)Math.Pow(f, p); }
-
 	public static float Min(float a, float b) { return a < b ? a : b; }
-	public static int Min(int a, int b) { return a < b ? a : b; }
-	public static float Max(float a, float b) { return a > b ? a : b; }
 	public static int Max(int a, int b) { return a > b ? a : b; }
 
-	// An empty list gives 0, as Unity.
-	public static float Min(params float[] values) {
-		if (values.Length == 0) return 0f;
-		float m = values[0];
-		for (int i = 1; i < values.Length; i++) if (values[i] < m) m = values[i];
-		return m;
-	}
-
-	public static int Min(params int[] values) {
-		if (values.Length == 0) return 0;
-		int m = values[0];
-		for (int i = 1; i < values.Length; i++) if (values[i] < m) m = values[i];
-		return m;
-	}
-
-	public static float Max(params float[] values) {
-		if (values.Length == 0) return 0f;
-		float m = values[0];
-		for (int i = 1; i < values.Length; i++) if (values[i] > m) m = values[i];
-		return m;
-	}
-
-	public static int Max(params int[] values) {
-		if (values.Length == 0) return 0;
-		int m = values[0];
-		for (int i = 1; i < values.Length; i++) if (values[i] > m) m = values[i];
-		return m;
-	}
-
-	public static float Clamp(float value, float min, float max) {
-		if (value < min) return min;
-		if (value > max) return max;
+	public static float Clamp01(float value) {
+		if (value < 0f) return 0f;
+		if (value > 1f) return 1f;
 		return value;
 	}
-
-	public static int Clamp(int value, int min, int max) {
-		if (value < min) return min;
-		if (value > max) return max;
-		return value;
-	}
-
-	public static float Clamp01(float value) { return Clamp(value, 0f, 1f); }
 
 	// Unity's Lerp clamps t to 0..1.
 	public static float Lerp(float a, float b, float t) { return a + (b - a) * Clamp01(t); }
-
-	// As Unity: 1 for zero and positive numbers, -1 for negative ones.
-	public static float Sign(float f) { return f >= 0f ? 1f : -1f; }
-
-	public static bool Approximately(float a, float b) {
-		return Abs(b - a) < Max(1E-06f * Max(Abs(a), Abs(b)), Epsilon * 8f);
-	}
-
-	// t wrapped into 0..length.
-	public static float Repeat(float t, float length) { return t - Floor(t / length) * length; }
-
-	public static float MoveTowards(float current, float target, float maxDelta) {
-		if (Abs(target - current) <= maxDelta) return target;
-		return current + Sign(target - current) * maxDelta;
-	}
 }

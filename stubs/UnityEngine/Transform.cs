@@ -87,10 +87,6 @@ namespace UnityEngine {
 			return t;
 		}
 
-		public Transform Find(string name) {
-			return FindChild(name);
-		}
-
 		// --- Local values ---
 
 		public Vector3 localPosition {

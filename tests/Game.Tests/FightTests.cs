@@ -225,12 +225,12 @@ public class FightTests {
 		p.Run("release", "wait 5");
 		Assert.Equal(0f, Manager().mineGun.nowHeat);
 
-		while (Globle.allBuff[2]._num > 0) {
+		for (int i = 0; i < 20 && Globle.allBuff[2]._num > 0; i++) {
 			p.Run("hold", "wait 8", "release", "wait 4");
 		}
 		Assert.DoesNotContain("mineBuffSp_3", Screen(p));
 		Assert.InRange(Manager().mineGun.nowBullet, 380, 449);
-		while (Manager().mineGun.nowBullet > 1) {
+		for (int i = 0; i < 2000 && Manager().mineGun.nowBullet > 1; i++) {
 			p.Run(Manager().mineGun.nowHeat > 900 ? "release" : "hold", "wait 0.5");
 		}
 		p.Run("release", "wait 2");

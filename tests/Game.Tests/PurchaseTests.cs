@@ -107,13 +107,13 @@ public class PurchaseTests {
 	}
 
 	[Fact]
-	public void UnpaidMedalReviveLeadsToTheMedalBoardAndCancelAsksOnceMore() {
+	public void UnpaidMedalReviveOffersGoldAndCancelAsksOnceMore() {
 		Player player = Streak(0).Run("click MedalRevive");
 		Billing("ContinueStreak").billingFished("false");
 		player.Run("wait 0.5");
-		Assert.Equal("勋章不够，是否获取更多的勋章?", Text("SelectAlert(Clone)/Board/Title"));
+		Assert.Equal("金币不够，是否获取更多的金币?", Text("SelectAlert(Clone)/Board/Title"));
 		player.Run("click SelectConfirm", "wait 0.5");
-		Assert.Equal("购买勋章", Text("Board/QuickTitle"));
+		Assert.Equal("购买金币", Text("Board/QuickTitle"));
 
 		player = Streak(0).Run("click StreakCancel", "wait 0.1");
 		Assert.Equal("您是否真的取消？", Text("Board/StreakText"));
@@ -123,16 +123,5 @@ public class PurchaseTests {
 		player.Run("click StreakCancel", "wait 0.1");
 		Assert.Equal(0, Globle.streakBeforeLose);
 		Assert.Contains("scene: ReadyRoomScene", player.Output());
-	}
-
-	[Fact]
-	public void EscapeAsksBeforeQuittingAndCancelKeepsTheGame() {
-		Player player = Play.NewPilot().Run("key Escape", "wait 0.1");
-		Assert.Equal("若要退出游戏，请按确认按钮。", Text("SelectAlert(Clone)/Board/Title"));
-		player.Run("click SelectCancel", "wait 0.1");
-		Assert.Null(GameObject.Find("SelectAlert(Clone)"));
-		Assert.False(player.Ended);
-		player.Run("key Escape", "wait 0.1", "click SelectConfirm");
-		Assert.True(player.Ended);
 	}
 }

@@ -85,7 +85,7 @@ public class WidgetTests {
 		});
 		List<string> shown = new List<string>();
 		float first = 0f;
-		while (shown.Count < 9) {
+		for (int i = 0; i < 1000 && shown.Count < 9; i++) {
 			Engine.Frame();
 			if (shown.Count == 0 || shown[shown.Count - 1] != arrow.spriteName) {
 				shown.Add(arrow.spriteName);

@@ -14,7 +14,7 @@ public static class FightScene {
 
 		GameObject panel = Common.UiRoot();
 		GameObject uiRoot = panel.transform.parent.gameObject;
-		Camera gui = uiRoot.transform.Find("Camera").gameObject.AddComponent<Camera>();
+		Camera gui = uiRoot.transform.FindChild("Camera").gameObject.AddComponent<Camera>();
 		gui.orthographic = true;
 		gui.orthographicSize = 1f;
 

@@ -63,13 +63,13 @@ public static class ShopPrefabs {
 	}
 
 	static void Link(this PlaneCell cell) {
-		cell._typeIcon = cell.transform.Find("Type").GetComponent<UISprite>();
-		cell._newIcon = cell.transform.Find("New").GetComponent<UISprite>();
+		cell._typeIcon = cell.transform.FindChild("Type").GetComponent<UISprite>();
+		cell._newIcon = cell.transform.FindChild("New").GetComponent<UISprite>();
 	}
 
 	static void Link(this ArmCell cell) {
-		cell._typeIcon = cell.transform.Find("Type").GetComponent<UISprite>();
-		cell._newIcon = cell.transform.Find("New").GetComponent<UISprite>();
+		cell._typeIcon = cell.transform.FindChild("Type").GetComponent<UISprite>();
+		cell._newIcon = cell.transform.FindChild("New").GetComponent<UISprite>();
 	}
 }
 
