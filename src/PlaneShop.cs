@@ -702,7 +702,8 @@ public class PlaneShop : MonoBehaviour
 	
 	/// <summary>
 	/// Raises _evolutionLv to the arrow stage when gold or medals, as evolevPlane asks, exceed its
-	/// price. Nothing is charged, written back to Globle.allPlanes or saved.
+	/// price: the price is taken, the stage's purchase button hidden, and the plane written back to
+	/// Globle.allPlanes and saved.
 	/// </summary>
 	void evolevClicked()
 	{
@@ -710,13 +711,25 @@ public class PlaneShop : MonoBehaviour
 		if(evolevPlane._costType >= 1) {
 			if(Globle.gold > evolevPlane._cost) {
 				_planeChoosed._evolutionLv = arrowIndex;
+				Globle.gold -= evolevPlane._cost;
 			}
 		}
 		else {
 			if(Globle.money > evolevPlane._cost)	{
 				_planeChoosed._evolutionLv = arrowIndex;
+				Globle.money -= evolevPlane._cost;
 			}
 		}
+		if(_planeChoosed._evolutionLv != arrowIndex) return;
+		for(int i = 0;i < Globle.allPlanes.Count;i++){
+			if(((PlaneData)Globle.allPlanes[i])._id ==  _planeChoosed._id)
+			{
+				Globle.allPlanes[i] = _planeChoosed;
+				getCurrentPlane();
+			}
+		}
+		GameObject.Find("Evolution/purchase").SetActive(false);
+		Globle.saveData();
 	}
 	
 	// Update is called once per frame

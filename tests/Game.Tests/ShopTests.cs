@@ -120,8 +120,9 @@ public class ShopTests {
 	}
 
 	[Fact]
-	public void EvolutionStagesShowTheirPriceAndOnlyTheNextStageEvolvesForMoreGoldThanItsPrice() {
-		Player player = NewPilotIn("Plane").Run("click ArrowNext", "screen");
+	public void EvolutionStagesShowTheirPriceAndOnlyTheNextStageEvolvesForMoreGoldThanItsPriceWhichItTakesAndSaves() {
+		string prefs = Play.NewPrefs();
+		Player player = NewPilotIn("Plane", prefs).Run("click ArrowNext", "screen");
 		string output = player.Output();
 		Assert.Contains(Plane + "Evolution/EvolveInfo/des: 飞机速度+3.41%", output);
 		Assert.Contains(Plane + "Evolution/purchase/cost: 10000", output);
@@ -130,16 +131,24 @@ public class ShopTests {
 		Assert.Contains("click refused: purchase is disabled", player.Clear().Run("click ArrowNext", "click purchase").Output());
 		Assert.Contains(Plane + "InfuBoard/PlaneName", player.Clear().Run("click ArrowBack", "click ArrowBack", "screen").Output());
 
-		// Stage 1 costs 10000 gold: exactly that is not enough, one more evolves the plane.
+		// Stage 1 costs 10000 gold: exactly that is not enough and takes nothing; one more evolves the plane for that price.
 		Globle.gold = 10000;
 		player.Run("click ArrowNext", "click purchase", "click ArrowBack", "click ArrowNext");
 		Assert.NotNull(GameObject.Find("Evolution/purchase"));
+		Assert.Equal(10000, Globle.gold);
 		Globle.gold = 10001;
-		output = player.Clear().Run("click purchase", "click ArrowBack", "click ArrowNext", "screen").Output();
+		output = player.Clear().Run("click purchase", "screen").Output();
 		Assert.DoesNotContain("Evolution/purchase", output);
-		output = player.Clear().Run("click ArrowNext", "screen").Output();
+		Assert.Equal(1, Globle.gold);
+		output = player.Clear().Run("click ArrowNext", "screen", "quit").Output();
 		Assert.DoesNotContain("Exception", output);
 		Assert.Contains(Plane + "Evolution/purchase/cost: 10000", output);
 		Assert.True(GameObject.Find("Evolution/purchase").GetComponent<UIButton>().isEnabled);
+
+		// The next run finds stage 1 owned.
+		output = ReturnTo("Plane", prefs).Run("click ArrowNext", "screen").Output();
+		Assert.Contains(Plane + "Evolution/EvolveInfo/des", output);
+		Assert.DoesNotContain("Evolution/purchase", output);
+		Assert.Equal(1, PlayerPrefs.GetInt("Evolution12001"));
 	}
 }
