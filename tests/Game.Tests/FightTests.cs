@@ -67,6 +67,12 @@ public class FightTests {
 		Assert.Matches("BulletNum: 0[34]\\d\\d", s);
 		Assert.Matches("HeatBar/Fore: Heat fill 0\\.[2-9]", s);
 		Assert.Matches("Panel/GameObject: \\d+", p.Clear().Run("wait 1", "screen").Output());
+		// After many enemy attacks the fire's sheet is still shown and steps its frames.
+		Material flash = GameObject.Find("enemyFire(Clone)/flash").renderer.material;
+		Vector2 frame = flash.mainTextureOffset;
+		p.Run("wait 0.1");
+		Assert.NotNull(GameObject.Find("enemyFire(Clone)/flash"));
+		Assert.NotEqual(frame, flash.mainTextureOffset);
 
 		// The plane's missile (1000 times the part hit), ready after 5 s on target: the missile camera, then the hit.
 		Assert.Contains("ShellBtn_2/ShellLight_2", Screen(p.Run("wait 3")));

@@ -10,7 +10,7 @@ public static class FightPrefabs {
 		for (int i = 1; i <= 2; i++) {
 			Make.Go("fire" + i, fire).AddComponent<ParticleSystem>();
 		}
-		// The muzzle flash: a 4-frame sheet played once at 16 frames a second each time the fire is shown.
+		// The muzzle flash: a 4-frame sheet stepped at 16 frames a second, with no end, for as long as the fire is shown.
 		GameObject flash = Make.Go("flash", fire);
 		flash.AddComponent<Renderer>();
 		anisprite sheet = flash.AddComponent<anisprite>();
@@ -18,7 +18,7 @@ public static class FightPrefabs {
 		sheet.rowSize = 1;
 		sheet.totalFrames = 4;
 		sheet.framesPerSecond = 16;
-		sheet.totalTime = 0.25f;
+		sheet.totalTime = 0;
 		Engine.Prefab("Models/plane/firestars/enemyFire", fire);
 		for (int i = 1; i <= 4; i++) {
 			Engine.Prefab("Models/Missile/missile_effects/missile0" + i, Make.Go("missile0" + i, null));
