@@ -394,6 +394,7 @@ public class ArmsShop : MonoBehaviour
 				if(gunLevelup.activeInHierarchy){
 					gunLevelup.SetActive(false);
 					gunLevelup.SetActive(true);
+					StopAllCoroutines();
 					StartCoroutine(hideEffect());
 				}
 				else{
@@ -442,10 +443,11 @@ public class ArmsShop : MonoBehaviour
 				SelectAlert alertscript = alert.GetComponent<SelectAlert>();
 				alertscript.initAlert(1);
             }
-			// These globals follow whichever weapon was upgraded, whether or not it is the one
-			// equipped.
-			Globle.usedGunSuperHeatLv = _armChoosed._lv_a;
-			Globle.usedGunDamagerLv = _armChoosed._lv_b;
+			// These globals follow the upgraded weapon only when it is the one equipped.
+			if(_armChoosed._id == Globle.usedGun){
+				Globle.usedGunSuperHeatLv = _armChoosed._lv_a;
+				Globle.usedGunDamagerLv = _armChoosed._lv_b;
+			}
 			speedLine.fillAmount = _armChoosed._speed/56.57f;
 			damageLine.fillAmount  = _armChoosed._damage/109.71f;
 			hitLine.fillAmount  = _armChoosed._hit/98.0f;	 
@@ -471,6 +473,7 @@ public class ArmsShop : MonoBehaviour
 				if(gunLevelup.activeInHierarchy){
 					gunLevelup.SetActive(false);
 					gunLevelup.SetActive(true);
+					StopAllCoroutines();
 					StartCoroutine(hideEffect());
 				}
 				else{
@@ -517,8 +520,10 @@ public class ArmsShop : MonoBehaviour
 				alertscript.initAlert(1);
 
             }
-			Globle.usedGunSuperHeatLv = _armChoosed._lv_a;
-			Globle.usedGunDamagerLv = _armChoosed._lv_b;
+			if(_armChoosed._id == Globle.usedGun){
+				Globle.usedGunSuperHeatLv = _armChoosed._lv_a;
+				Globle.usedGunDamagerLv = _armChoosed._lv_b;
+			}
 			speedLine.fillAmount = _armChoosed._speed/56.57f;
 			damageLine.fillAmount  = _armChoosed._damage/109.71f;
 			hitLine.fillAmount  = _armChoosed._hit/98.0f;	 
@@ -526,8 +531,8 @@ public class ArmsShop : MonoBehaviour
         }
     }
 	/// <summary>
-	/// Hides the level-up effect after one second; a restart while it is showing starts another
-	/// timer without stopping the earlier one.
+	/// Hides the level-up effect after one second; a restart while it is showing stops the earlier
+	/// timer first.
 	/// </summary>
 	IEnumerator hideEffect(){
 		yield return new WaitForSeconds(1);

@@ -92,9 +92,9 @@ public class LoginGame : MonoBehaviour {
 				tempGunData._hasGet = true;
 			}
 			
-			Globle.usedGunSuperHeatLv = tempGunData._lv_a;
-			Globle.usedGunDamagerLv = tempGunData._lv_b;
 			if (PlayerPrefs.GetString ("usedGun") == tempGunData._id) {
+				Globle.usedGunSuperHeatLv = tempGunData._lv_a;
+				Globle.usedGunDamagerLv = tempGunData._lv_b;
 				tempGunData._isEquiped = true;
 			} else {
 				tempGunData._isEquiped = false;
@@ -146,10 +146,10 @@ public class LoginGame : MonoBehaviour {
 				tempPlaneData._durability = PlayerPrefs.GetInt("Durability" + tempPlaneData._id);
 				tempPlaneData._durability_full = PlayerPrefs.GetInt("Durability_full" + tempPlaneData._id);
 			}
-			Globle.usedPlaneSpeedLv = tempPlaneData._lv_a;
-			Globle.usedPlaneHpLv = tempPlaneData._lv_b;
 			
 			if (PlayerPrefs.GetString("usedPlane")==tempPlaneData._id){
+				Globle.usedPlaneSpeedLv = tempPlaneData._lv_a;
+				Globle.usedPlaneHpLv = tempPlaneData._lv_b;
 				tempPlaneData._choosed = true;
 			}else{
 				tempPlaneData._choosed = false;

@@ -32,7 +32,6 @@ public class MainView : MonoBehaviour {
 		Vector3[] positions2 = {new Vector3(-610,206,0),new Vector3(-575,235,0),
 			new Vector3(-535,235,0),new Vector3(-500,206,0)};
 		int tempStar = update.Instance().getInt(Globle.lv+1,"updateStar");
-		tempStar = 3;
 		int ifOdd = (tempStar / 2) + (tempStar % 2);
 		for (int i=0;i<tempStar;i++){
 			if (Globle.star > i){

@@ -69,7 +69,7 @@ public class OptionBtn : MonoBehaviour
             if (Input.deviceOrientation == DeviceOrientation.LandscapeLeft) {
                 Screen.orientation = ScreenOrientation.LandscapeRight;
             } else if (Input.deviceOrientation == DeviceOrientation.LandscapeRight) {
-                Screen.orientation = ScreenOrientation.LandscapeRight;
+                Screen.orientation = ScreenOrientation.LandscapeLeft;
             }
             break;
         case "6":

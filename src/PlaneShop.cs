@@ -444,8 +444,10 @@ public class PlaneShop : MonoBehaviour
 				SelectAlert alertScript = alert.GetComponent<SelectAlert>();
 				alertScript.initAlert(1);
 			}
-			Globle.usedPlaneSpeedLv = _planeChoosed._lv_a;
-			Globle.usedPlaneHpLv = _planeChoosed._lv_b;
+			if(_planeChoosed._id == Globle.usedPlane) {
+				Globle.usedPlaneSpeedLv = _planeChoosed._lv_a;
+				Globle.usedPlaneHpLv = _planeChoosed._lv_b;
+			}
 			speedLine.fillAmount = (_planeChoosed._speed*(1f + _planeChoosed._lv_a_up*(_planeChoosed._lv_a))) / 8060f;
 			hpLine.fillAmount = (_planeChoosed._hp*(1f + _planeChoosed._lv_b_up*(_planeChoosed._lv_b))) / 8060f;
 			bulletNumLine.fillAmount = _planeChoosed._bulletNum * 0.2f;
@@ -509,8 +511,10 @@ public class PlaneShop : MonoBehaviour
 				SelectAlert alertScript = alert.GetComponent<SelectAlert>();
 				alertScript.initAlert(1);
 			}
-			Globle.usedPlaneSpeedLv = _planeChoosed._lv_a;
-			Globle.usedPlaneHpLv = _planeChoosed._lv_b;
+			if(_planeChoosed._id == Globle.usedPlane) {
+				Globle.usedPlaneSpeedLv = _planeChoosed._lv_a;
+				Globle.usedPlaneHpLv = _planeChoosed._lv_b;
+			}
 			speedLine.fillAmount = (_planeChoosed._speed*(1f + _planeChoosed._lv_a_up*(_planeChoosed._lv_a))) / 8060f;
 			hpLine.fillAmount = (_planeChoosed._hp*(1f + _planeChoosed._lv_b_up*(_planeChoosed._lv_b))) / 8060f;
 			bulletNumLine.fillAmount = _planeChoosed._bulletNum * 0.2f;

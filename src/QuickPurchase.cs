@@ -46,7 +46,7 @@ public class QuickPurchase : MonoBehaviour {
 		switch(type)
 		{
 		case 1:
-			
+			num = 0;
 			break;
 		case 2:
 			t = "购买金币";

@@ -6,8 +6,8 @@ public class Supplies : MonoBehaviour {
 	private GameObject _pre;
 	// Use this for initialization
 	void Awake () {
-		// Awake adds 14 rows to the shared Globle.allSupplies each time it runs, so a second load
-		// of this menu appends duplicates.
+		// Awake refills the shared Globle.allSupplies with 14 rows each time it runs.
+		Globle.allSupplies.Clear();
 		for(int i=0;i<14;i++)
 		{
 			SuppliesData _supply = new SuppliesData();

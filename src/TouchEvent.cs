@@ -44,8 +44,8 @@ public class TouchEvent : MonoBehaviour {
 				if (y == 0) {
 					y++;
 				}
-				// While the touch is not moving, the spin goes positive whatever the sign of y.
-				this.transform.Rotate (Vector3.up * _y * Time.deltaTime, Space.World);
+				// While the touch is not moving, the spin keeps the sign of y.
+				this.transform.Rotate (Vector3.up * (Mathf.Abs (y) / y) * _y * Time.deltaTime, Space.World);
 			}
 		} 
 		else {

@@ -244,8 +244,7 @@ public class items : csvDataParent
 	public override float getFloat(int num, string typeName)
 	{
 		string temp =  get(num, typeName);
-		// float.Parse follows the device culture, so where the comma is the decimal separator,
-		// "0.2" may not parse as expected.
-		return float.Parse(temp);
+		// The table's dot decimals, such as "0.2", are read the same whatever the device culture.
+		return float.Parse(temp, System.Globalization.CultureInfo.InvariantCulture);
 	}
 }

@@ -148,8 +148,8 @@ public class machineGun : csvDataParent
 	public override float getFloat(int num, string typeName)
 	{
 		string valueStr = get(num, typeName);
-		// float.Parse uses the current culture, so a locale with a comma decimal separator can
-		// misread "13.05"; "gun01_animation" in a numeric column throws FormatException.
-		return float.Parse(valueStr);
+		// Dot decimals such as "13.05" are read the same whatever the device culture;
+		// "gun01_animation" in a numeric column throws FormatException.
+		return float.Parse(valueStr, System.Globalization.CultureInfo.InvariantCulture);
 	}
 }

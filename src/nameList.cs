@@ -2020,6 +2020,6 @@ public class nameList : csvDataParent
 	public override float getFloat(int num, string typeName)
 	{
 		string valueStr = get(num, typeName);
-		return float.Parse(valueStr);
+		return float.Parse(valueStr, System.Globalization.CultureInfo.InvariantCulture);
 	}
 }

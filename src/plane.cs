@@ -226,7 +226,7 @@ public class plane : csvDataParent {
     }
     public override float getFloat(int num,string typeName){
         string temps = get(num, typeName);
-        return float.Parse(temps);
+        return float.Parse(temps, System.Globalization.CultureInfo.InvariantCulture);
     }
    
 }

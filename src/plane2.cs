@@ -818,12 +818,11 @@ public class plane2 : csvDataParent {
         return int.Parse(temps);
     }
     /// <summary>
-    /// float.Parse uses the current culture. The numeric columns here are whole numbers, so the
-    /// decimal separator does not come into it.
+    /// Reads dot decimals whatever the device culture, as the other tables do.
     /// </summary>
     public override float getFloat(int num,string typeName){
         string temps = get(num, typeName);
-        return float.Parse(temps);
+        return float.Parse(temps, System.Globalization.CultureInfo.InvariantCulture);
     }
    
 }

@@ -487,7 +487,7 @@ public class update : csvDataParent {
     }
     public override float getFloat(int num,string typeName){
         string temps = get(num, typeName);
-        return float.Parse(temps);
+        return float.Parse(temps, System.Globalization.CultureInfo.InvariantCulture);
     }
    
 }

@@ -39,7 +39,7 @@ public class MenuTests {
 		Player first = Play.NewPilot(prefs);
 		Globle.gold = 120;
 		Globle.money = 7;
-		Globle.lv = 5;
+		Globle.lv = 21;
 		Globle.star = 2;
 		Globle.saveData();
 		first.Quit();
@@ -53,9 +53,10 @@ public class MenuTests {
 		Assert.Contains("label UI Root/Panel/MainView/NamePlate/PilotName: Ace", output);
 		Assert.Contains("label UI Root/Panel/TopBar/Gold: 120", output);
 		Assert.Contains("label UI Root/Panel/TopBar/Money: 7", output);
-		Assert.Contains("sprite UI Root/Panel/MainView/Rank: Rank_005", output);
+		Assert.Contains("sprite UI Root/Panel/MainView/Rank: Rank_021", output);
+		// This rank's row asks four stars.
 		Assert.Contains("sprite UI Root/Panel/MainView/star1: Star\n", output);
-		Assert.Contains("sprite UI Root/Panel/MainView/star2: Star02", output);
+		Assert.Contains("sprite UI Root/Panel/MainView/star3: Star02", output);
 	}
 
 	[Fact]
@@ -137,6 +138,13 @@ public class MenuTests {
 		Assert.Equal(0, QualitySettings.GetQualityLevel());
 		player.Run("click OptionToggle8");
 		Assert.Equal("quality: 0 (Fastest)\nquality: 3 (Good)", player.Output());
+
+		// The orientation toggle turns the screen to the other side from the device's.
+		player.Run("click OptionToggle5");
+		Assert.Equal(ScreenOrientation.LandscapeRight, Screen.orientation);
+		Engine.Orientation = DeviceOrientation.LandscapeRight;
+		player.Run("click OptionToggle5");
+		Assert.Equal(ScreenOrientation.LandscapeLeft, Screen.orientation);
 
 		player.Clear().Run("click SettingClose", "click SettingBtn", "click OptionBtn11", "wait 0.1", "screen");
 		Assert.DoesNotContain("Settings(Clone)", player.Output());

@@ -23,7 +23,11 @@ public class PurchaseTests {
 
 	[Fact]
 	public void J6_GoldBoardRefusesTooFewMedalsAndMedalBoardOrdersEachPayCodeUnpaid() {
-		Player player = Play.NewPilot().Clear().Run("click GoldBtn");
+		// The power board has no rows: it opens empty over the menu and closes.
+		Player player = Play.NewPilot().Clear().Run("click PowerBtn", "screen");
+		Assert.DoesNotContain("Exception", player.Output());
+		Assert.Contains("UI Root/QuickPurchaseView(Clone)/Board/QuickClose", player.Output());
+		player.Run("click QuickClose").Clear().Run("click GoldBtn");
 		Assert.Equal("购买金币", Text("Board/QuickTitle"));
 		string[] medals = { "10", "30", "50", "100", "500" };
 		for (int i = 1; i <= 5; i++) {

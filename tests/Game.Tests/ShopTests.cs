@@ -120,6 +120,22 @@ public class ShopTests {
 	}
 
 	[Fact]
+	public void UpgradingAPlaneOrGunNotInUseKeepsTheLevelsFlownAndTheNextRunReadsThoseOfTheOnesInUse() {
+		string prefs = Play.NewPrefs();
+		Player player = NewPilotIn("Arms", prefs);
+		Globle.gold = 100000;
+		Globle.money = 200;
+		player.Run("click LvUp", "click UpHeat", "click CloseUpgrade", "click LvB", "click Buy", "click LvUp", "click UpHeat", "click UpDamage");
+		Assert.Equal(new[] { 2, 1 }, new[] { Globle.usedGunSuperHeatLv, Globle.usedGunDamagerLv });
+		player.Run("click RootMenu/Plane", "click LvUp", "click UpSpeed", "click CloseUpgrade", "click LvB", "click Buy", "click LvUp", "click UpSpeed", "click UpArmour", "quit");
+		Assert.Equal(new[] { 2, 1 }, new[] { Globle.usedPlaneSpeedLv, Globle.usedPlaneHpLv });
+		Assert.Equal(2, PlayerPrefs.GetInt("Plane_Lv_B12002"));
+
+		Play.Start(prefs).Run("tap", "wait 1", "quit");
+		Assert.Equal(new[] { 2, 1, 2, 1 }, new[] { Globle.usedGunSuperHeatLv, Globle.usedGunDamagerLv, Globle.usedPlaneSpeedLv, Globle.usedPlaneHpLv });
+	}
+
+	[Fact]
 	public void EvolutionStagesShowTheirPriceAndOnlyTheNextStageEvolvesForMoreGoldThanItsPriceWhichItTakesAndSaves() {
 		string prefs = Play.NewPrefs();
 		Player player = NewPilotIn("Plane", prefs).Run("click ArrowNext", "screen");

@@ -1,3 +1,4 @@
+using System.Globalization;
 using Xunit;
 
 /// <summary>J19: every table is reached by name and read by row and column.</summary>
@@ -20,6 +21,19 @@ public class TablesTests {
 		Assert.Equal("10002", dataManage.Instance("machineGun").get(1, "machineGunId"));
 		Assert.Equal("11001", dataManage.Instance("items").get(0, "itemId"));
 		Assert.Equal(2, dataManage.Instance("update").getInt(1, "updateLv"));
+	}
+
+	[Fact]
+	public void DecimalsReadTheSameWhereTheDeviceWritesADecimalComma() {
+		CultureInfo device = CultureInfo.CurrentCulture;
+		CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+		try {
+			Assert.Equal(13.05f, machineGun.Instance().getFloat(0, "firingRate"));
+			Assert.Equal(0.1f, plane.Instance().getFloat(0, "speedUpgrade"));
+			Assert.Equal(1.3f, items.Instance().getFloat(6, "itemDamager"));
+		} finally {
+			CultureInfo.CurrentCulture = device;
+		}
 	}
 
 	[Fact]
