@@ -114,7 +114,7 @@ public class EnemyAI : MonoBehaviour {
 		if(Random.Range(0f,1f)<0.05f * Globle.currentStreak){
 			GameObject.Find("enemyBuffSp_"+1).SetActive(true);
 			m_fightManager.enemyPlane.maxHp = m_fightManager.enemyPlane.maxHp*1.1f;
-			m_fightManager.minePlane.nowHp = m_fightManager.minePlane.maxHp;
+			m_fightManager.enemyPlane.nowHp = m_fightManager.enemyPlane.maxHp;
 		}else{
 			GameObject.Find("enemyBuffSp_"+1).SetActive(false);
 		}

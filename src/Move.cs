@@ -41,9 +41,9 @@ public class Move : MonoBehaviour {
 			RotationAxis_.y=	Random.Range(-100,100);
 			RotationAxis_.z=	Random.Range(-100,100);
 			RotationAxis_.Normalize();
-			gameObject.transform.rotation *= Quaternion.AngleAxis(40*Time.fixedDeltaTime,RotationAxis_);
+			gameObject.transform.rotation *= Quaternion.AngleAxis(40*Time.deltaTime,RotationAxis_);
 	   		Quaternion q =Quaternion.FromToRotation(gameObject.transform.up,Vector3.up);
-	    	q = Quaternion.Slerp(Quaternion.identity,q,Time.fixedDeltaTime*0.5f);
+	    	q = Quaternion.Slerp(Quaternion.identity,q,Time.deltaTime*0.5f);
 	    	gameObject.transform.rotation *= q;
 		}
 	}

@@ -39,6 +39,7 @@ public	class	ReadLine	:	MonoBehaviour
 		Debug.Log(_FileLocation+"/"+_FileName+".xml");
 		StreamReader	r	=	File.OpenText(_FileLocation+"/"+_FileName+".xml");
 		string	_info	=	r.ReadToEnd();
+		r.Close();
 		Debug.Log(_info);
 		_data	=	_info;
 		myData	=	(UserData)DeserializeObject(_data);
@@ -50,7 +51,6 @@ public	class	ReadLine	:	MonoBehaviour
 			linePoints[i].y	=	myData._iUser[i].PosY;
 			linePoints[i].z	=	0;
 		}
-		r.Close();
 	}
 	
 	void	drawPoint()

@@ -16,7 +16,7 @@ public class StarAct : MonoBehaviour {
 		darkTime	=	Time.time	+	0.2f;
 		lightTime	=	Time.time	+	0.35f;
 		darkNum		=	1;
-		bDown		=	false;
+		bDown		=	Globle.star	==	0;
 		bActDown	=	false;
 		star		=	new	GameObject[5];
 		for(int	i	=	0;	i	<	5;	i++)

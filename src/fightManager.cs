@@ -367,7 +367,7 @@ public class fightManager : MonoBehaviour {
 					enemyPlane.nowHp = enemyPlane.nowHp - enemyPlane.maxHp * 0.2f / 3 * Time.deltaTime;
 					m_balanceData.shellAllHit = m_balanceData.shellAllHit + enemyPlane.maxHp * 0.2f / 3 * Time.deltaTime;
 				}
-			} else {
+			} else if (shellHit == 0) {
 				superShellID = 0;
 			}
 		}
@@ -418,7 +418,7 @@ public class fightManager : MonoBehaviour {
 					minePlane.nowHp = minePlane.nowHp - minePlane.maxHp * 0.2f / 3 * Time.deltaTime;
 					m_balanceData.shellAllHurt = m_balanceData.shellAllHurt + minePlane.maxHp * 0.2f / 3 * Time.deltaTime;
 				}
-			} else {
+			} else if (!isEnemyShell) {
 				enemySuperShellID = 0;
 			}
 		}
@@ -586,7 +586,7 @@ public class fightManager : MonoBehaviour {
 				}
 				if (item_L [mark].range == 3) {
 					for (int i = 0; i < 2; i++) {
-						if (shellState [i].bNull && item_R [i].useMax > 0) {
+						if (!shellState [i].bNull && item_R [i].useMax > 0) {
 							item_R [i].useMax = item_R [i].useMax - 1;
 							item_R [i].useTime = Time.time; //设置动作
 						}
@@ -795,7 +795,7 @@ public class fightManager : MonoBehaviour {
 				fightScene.shellHitMark = 4;
 			}
 		}
-		if (superShellID == 11010 && superShellID == 11007) {
+		if (superShellID == 11010 || superShellID == 11007) {
 			superShellID = 0;
 		}
 		shellHit = hurt;

@@ -493,7 +493,7 @@ public class sensor : MonoBehaviour
 						// from running again.
 						bEnemyScaleAdd = 2;
 					}else{
-						if(Globle.set_a){
+						if(Globle.set_a && !GameObject.Find("missileMissing").GetComponent<AudioSource>().isPlaying){
 							GameObject.Find("missileMissing").GetComponent<AudioSource>().Play();
 						}
 						shell.transform.position+=transform.forward*Time.deltaTime;
@@ -782,11 +782,12 @@ public class sensor : MonoBehaviour
 			lifeSprite.GetComponent<FadeAct>().sprite = lifeSprite.GetComponent<UISprite>();
 		}
 		// Fire effects escalate below 70%, 40% and 10% enemy HP. Each stage switches off the
-		// previous one once.
+		// smaller fires once.
 		if(enemyHp<0.1f){
 			if(!planefireL.activeSelf){
 				planefireL.SetActive(true);
 				planefireM.SetActive(false);
+				planefireS.SetActive(false);
 			}
 		}else if(enemyHp<0.4f){
 			if(!planefireM.activeSelf){
@@ -886,7 +887,7 @@ public class sensor : MonoBehaviour
         sprite1.transform.localScale = new Vector3(scale,scale,scale);
         sprite1.transform.localPosition = new Vector3(Random.Range(-640,640),Random.Range(-360,360),0);
 		sprite1.depth = 1;
-		StartCoroutine(waitDestroy(sprite1,0.5f));
+		StartCoroutine(waitDestroy(sprite1.gameObject,0.5f));
 	}
 	
 	public void mineAttack(string hurtStr){
@@ -911,9 +912,9 @@ public class sensor : MonoBehaviour
 			label.GetComponent<UILabel>().color = new Color(232f/255,180f/255,77f/255);
 			label.transform.position = Vector3.zero;
 			label.GetComponent<fontAct>().enabled = false;
-			StartCoroutine(waitDestroy(label,1));
+			StartCoroutine(waitDestroy(nameobj,1));
 		}else{
-			StartCoroutine(waitDestroy(label,0.5f));
+			StartCoroutine(waitDestroy(nameobj,0.5f));
 		}
 		
 	}
@@ -1142,13 +1143,13 @@ public class sensor : MonoBehaviour
 	public void ParticleScale(float scale){
 		print("ParticleScale");
 		// The planefire objects are inactive, so GameObject.Find cannot return them. That is why
-		// the references cached in Start are used here.
+		// the references cached in Start are used here, and their inactive emitters included.
 		GameObject[] planes = new GameObject[3];
 		planes[0] = planefireL;
 		planes[1] = planefireM;
 		planes[2] = planefireS;
 		for(int i=0;i<planes.Length;i++){
-			ParticleEmitter[] particles = planes[i].GetComponentsInChildren<ParticleEmitter>();
+			ParticleEmitter[] particles = planes[i].GetComponentsInChildren<ParticleEmitter>(true);
 			for(int j=0;j<particles.Length;j++){
 				// Particle sizes are rescaled relative to the last applied scale held in
 				// scaleMark, so calling this twice with the same scale changes nothing. Example:

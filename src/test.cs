@@ -54,8 +54,8 @@ public class test : MonoBehaviour
         Isrotate[1] = cubes[0].gameObject.GetComponent<Animator>();
         Isrotate[2] = cubes[1].gameObject.GetComponent<Animator>();
         Isrotate[3] = cubes[2].gameObject.GetComponent<Animator>();
-        // Lv indexes metals, so it must stay below metals.Length (six by default).
-        metal.renderer.material = metals[Lv];
+        // Lv indexes metals; ranks past the last material keep the last one.
+        metal.renderer.material = metals[Mathf.Min(Lv, metals.Length - 1)];
 
         Isrotate[0].SetBool("Isrotate", false);
         Isrotate[1].SetBool("Isrotate", false);
@@ -222,7 +222,7 @@ public class test : MonoBehaviour
     IEnumerator metalTransfer()
     {
         yield return new WaitForSeconds(0.75f);
-        metal.renderer.material = metals[Lv];
+        metal.renderer.material = metals[Mathf.Min(Lv, metals.Length - 1)];
         Isrotate[0].SetBool("Isrotate", false);
     }
 

@@ -12,6 +12,7 @@ public static class Mathf {
 	public static int FloorToInt(float f) { return (int)Math.Floor(f); }
 	public static float Sin(float f) { return (float)Math.Sin(f); }
 	public static float Min(float a, float b) { return a < b ? a : b; }
+	public static int Min(int a, int b) { return a < b ? a : b; }
 	public static int Max(int a, int b) { return a > b ? a : b; }
 
 	public static float Clamp01(float value) {

@@ -31,8 +31,8 @@ public class FightTests {
 	}
 
 	// Bursts of fire with a far upgraded gun, cooling between them, until the enemy is down.
-	static Player Won(int streak = 0, int firstWin = 0, int doubleGold = 0, int star = 0) {
-		Player p = Fight(() => { Globle.usedGunDamagerLv = 90; Globle.currentStreak = streak; Globle.isFirstWin = firstWin; Globle.doubleGold = doubleGold; Globle.star = star; });
+	static Player Won(int streak = 0, int firstWin = 0, int doubleGold = 0, int star = 0, int lv = 0) {
+		Player p = Fight(() => { Globle.usedGunDamagerLv = 90; Globle.currentStreak = streak; Globle.isFirstWin = firstWin; Globle.doubleGold = doubleGold; Globle.star = star; Globle.lv = lv; });
 		for (int i = 0; i < 30 && !Manager().isOver; i++) {
 			p.Run("hold", "wait 6", "release", "wait 3");
 		}
@@ -172,6 +172,15 @@ public class FightTests {
 	}
 
 	[Fact]
+	public void PastTheLastMedalARankUpKeepsItAndStopsItsSpin() {
+		Player p = Won(star: 3, lv: 5).Run("click AwardSureBtn", "wait 2");
+		Assert.Equal(6, Globle.lv);
+		Assert.DoesNotContain("Exception", p.Output());
+		Assert.Equal("Rank_005", GameObject.Find("Medal").renderer.material.name);
+		Assert.False(GameObject.Find("Medal").GetComponent<Animator>().GetBool("Isrotate"));
+	}
+
+	[Fact]
 	public void AtThreeWinsInARowThePickedBoxShowsTheThreeRewards() {
 		Player p = Won(2, 1).Run("click AwardSureBtn", "wait 1", "tap");
 		Assert.Equal(0, Globle.isFirstWin);
@@ -248,8 +257,12 @@ public class FightTests {
 	public void TheWiderViewEnlargesTheEnemyForFiveSecondsAndTheChargedMissileHitsByItsCharge() {
 		Player p = Fight(() => { Globle.usedPlaneHpLv = 20; Globle.item_a = "11015"; Globle.missile = "11007"; Globle.allItems[3]._num = Globle.allMissiles[0]._num = 2; });
 		Transform enemy = GameObject.Find("Main Camera").GetComponent<sensor>().enemy.transform;
+		// The fires, still hidden, are sized to the enemy's scale.
+		ParticleEmitter fire = enemy.GetComponentsInChildren<ParticleEmitter>(true)[0];
+		Assert.Equal(0.4f, fire.minSize, 3);
 		Assert.Contains("ItemBtn_1/ItemLabel_1: 4", Screen(p.Run("click ItemBtn_1", "wait 0.1")));
 		Assert.Equal(new Vector3(7, 7, 7), enemy.localScale);
+		Assert.Equal(0.7f, fire.minSize, 3);
 		Assert.Equal(1, Globle.allItems[3]._num);
 		Assert.DoesNotContain("ItemSprite_1", Screen(p.Run("wait 5")));
 		Assert.Equal(new Vector3(4, 4, 4), enemy.localScale);
@@ -273,10 +286,27 @@ public class FightTests {
 	}
 
 	[Fact]
+	public void TheFireMissileBurnsAFifthOfTheEnemysLifeOverThreeSecondsAfterItsHit() {
+		Player p = Fight(() => { Globle.missile = "11009"; Globle.allMissiles[2]._num = 1; }).Run("wait 7", "click ShellBtn_1", "wait 2.1");
+		float hp = Manager().enemyPlane.nowHp;
+		Assert.True(Manager().m_balanceData.shellAllHit > 0);
+		p.Run("wait 1");
+		Assert.Equal(Manager().enemyPlane.maxHp * 0.2f / 3, hp - Manager().enemyPlane.nowHp, 0);
+		hp = Manager().enemyPlane.nowHp;
+		p.Run("wait 2");
+		Assert.True(hp - Manager().enemyPlane.nowHp > 0);
+		hp = Manager().enemyPlane.nowHp;
+		p.Run("wait 1");
+		Assert.Equal(hp, Manager().enemyPlane.nowHp);
+	}
+
+	[Fact]
 	public void AtALongStreakTheEnemyIsBuffedAndItsMissileLightsTheDodgeSkill() {
 		Player p = Fight(() => Globle.currentStreak = 30);
 		Shows(Screen(p), "enemyHpBar/enemyBuffSp_1", "enemyHpBar/enemyBuffSp_2");
 		Assert.Equal(5 * 1488 * 1.1f * 1.1f, Manager().enemyPlane.maxHp, 0);
+		Assert.Equal(Manager().enemyPlane.maxHp, Manager().enemyPlane.nowHp);
+		GameObject.Find("Main Camera").GetComponent<EnemyAI>().enemySuperShell.itemId = 11009;
 		Assert.Contains("Anchor/SelectAlert(Clone)/Board/Title: 若要退出游戏，请按确认按钮。", Screen(p.Run("key Escape")));
 
 		Assert.Contains("enemyShellAttack\nshowShellItem", p.Clear().Run("wait 6.9").Output());
@@ -290,5 +320,9 @@ public class FightTests {
 		Assert.True(warn.isPlaying);
 		p.Run("wait 2.1");
 		Assert.False(warn.isPlaying);
+		// Its fire missile then burns a fifth of the pilot's life over three seconds.
+		float hurt = Manager().m_balanceData.shellAllHurt;
+		p.Run("wait 1");
+		Assert.Equal(Manager().minePlane.maxHp * 0.2f / 3, Manager().m_balanceData.shellAllHurt - hurt, 0);
 	}
 }
