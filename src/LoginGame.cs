@@ -19,6 +19,7 @@ public class LoginGame : MonoBehaviour {
 	
 	private string PathURL;
 	private int loaded;
+	private GameObject alertObj;
 	
 	void Start () {
 		progress.fillAmount = 0f;
@@ -391,9 +392,9 @@ public class LoginGame : MonoBehaviour {
 		}
 		
 		if (Application.platform == RuntimePlatform.Android ){
-		if (Input.GetKeyDown (KeyCode.Escape)) {
+		if (Input.GetKeyDown (KeyCode.Escape) && alertObj == null) {
 				Debug.Log ("back");
-				GameObject tempGo = Instantiate (Resources.Load ("Prefab/SelectAlert") as GameObject) as GameObject;
+				GameObject tempGo = alertObj = Instantiate (Resources.Load ("Prefab/SelectAlert") as GameObject) as GameObject;
 				tempGo.transform.parent = transform.parent;
 				tempGo.transform.localPosition = new Vector3 (0, 0, 0);
 				tempGo.transform.localScale = new Vector3 (1, 1, 1);

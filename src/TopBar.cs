@@ -7,6 +7,7 @@ public class TopBar : MonoBehaviour {
 	public GameObject settingObj;
 	public GameObject quickPurchaseObj;
 	public GameObject phoneObj;
+	private GameObject _alertObj;
 
 	public UILabel gold;
 	public UILabel money;
@@ -117,12 +118,10 @@ public class TopBar : MonoBehaviour {
 	void Update () {
 		gold.text = Globle.gold.ToString();
 		money.text = Globle.money.ToString ();
-		// Handled on Android only; each Escape press spawns another prompt, with no check for one
-		// already open.
 		if (Application.platform == RuntimePlatform.Android) {
-			if (Input.GetKeyDown (KeyCode.Escape)) {
+			if (Input.GetKeyDown (KeyCode.Escape) && _alertObj == null) {
 				Debug.Log ("back");
-				GameObject _alertObj = (GameObject)Instantiate (Resources.Load ("Prefab/SelectAlert") as GameObject) as GameObject;
+				_alertObj = (GameObject)Instantiate (Resources.Load ("Prefab/SelectAlert") as GameObject) as GameObject;
 				_alertObj.transform.parent = transform.parent;
 				_alertObj.transform.localPosition = new Vector3 (0, 0, 0);
 				_alertObj.transform.localScale = new Vector3 (1, 1, 1);

@@ -44,6 +44,7 @@ public class sensor : MonoBehaviour
 	private GameObject CDObj;
 	private GameObject aimObj;
 	private GameObject shellAimObj;
+	private GameObject alertObj;
 	public GameObject winBalance;
 	public GameObject loseBalance;
 	private GameObject mainPanel;
@@ -394,10 +395,10 @@ public class sensor : MonoBehaviour
 		//是否退回到菜单
 		if(Application.platform == RuntimePlatform.Android)
 		{
-			if(Input.GetKeyDown(KeyCode.Escape))
+			if(Input.GetKeyDown(KeyCode.Escape) && alertObj == null)
 			{
 				Debug.Log("back");
-				GameObject obj=Instantiate((Object)Resources.Load("Prefab/SelectAlert") as GameObject) as GameObject;
+				GameObject obj=alertObj=Instantiate((Object)Resources.Load("Prefab/SelectAlert") as GameObject) as GameObject;
             	obj.transform.parent = GameObject.Find("Anchor").transform;
             	obj.transform.localPosition = new Vector3(0,0,0);
             	obj.transform.localScale = new Vector3(1, 1, 1);

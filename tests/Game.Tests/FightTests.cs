@@ -307,7 +307,7 @@ public class FightTests {
 		Assert.Equal(5 * 1488 * 1.1f * 1.1f, Manager().enemyPlane.maxHp, 0);
 		Assert.Equal(Manager().enemyPlane.maxHp, Manager().enemyPlane.nowHp);
 		GameObject.Find("Main Camera").GetComponent<EnemyAI>().enemySuperShell.itemId = 11009;
-		Assert.Contains("Anchor/SelectAlert(Clone)/Board/Title: 若要退出游戏，请按确认按钮。", Screen(p.Run("key Escape")));
+		Assert.Single(Screen(p.Run("key Escape", "key Escape")).Split('\n'), line => line.Contains("Anchor/SelectAlert(Clone)/Board/Title: 若要退出游戏，请按确认按钮。"));
 
 		Assert.Contains("enemyShellAttack\nshowShellItem", p.Clear().Run("wait 6.9").Output());
 		string s = Screen(p);

@@ -187,8 +187,10 @@ public class MenuTests {
 	}
 
 	[Fact]
-	public void BackKeyInTheMenuAsksFirstThenCancelStaysAndConfirmQuits() {
-		Player player = Play.NewPilot().Clear().Run("key Escape", "screen", "click SelectCancel", "wait 0.1");
+	public void BackKeyAtLoginAndInTheMenuAsksOnceThenCancelStaysAndConfirmQuits() {
+		Assert.Single(Play.Start().Run("key Escape", "key Escape", "screen").Lines, line => line.Contains("SelectAlert(Clone)/Board/Title"));
+		Player player = Play.NewPilot().Clear().Run("key Escape", "key Escape", "screen", "click SelectCancel", "wait 0.1");
+		Assert.Single(player.Lines, line => line.Contains("SelectAlert(Clone)/Board/Title"));
 		Assert.Contains("label UI Root/Panel/SelectAlert(Clone)/Board/Title: 若要退出游戏，请按确认按钮。", player.Output());
 		Assert.False(player.Ended);
 
