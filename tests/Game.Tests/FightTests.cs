@@ -4,7 +4,7 @@ using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
-/// <summary>J17 and J18: the dogfight and its results, played through the player.</summary>
+/// <summary>The dogfight and its results, played through the player.</summary>
 public class FightTests {
 	static string Screen(Player p) {
 		return p.Clear().Run("screen").Output();

@@ -3,7 +3,7 @@ using System.IO;
 using UnityEngine;
 using Xunit;
 
-/// <summary>J1-J5 and J7: login, the main menu, its root menu, settings and phone panels, played through the player.</summary>
+/// <summary>Login, the main menu, its root menu, settings and phone panels, played through the player.</summary>
 public class MenuTests {
 	static bool Enabled(string button) {
 		return GameObject.Find(button).GetComponent<UIButton>().isEnabled;

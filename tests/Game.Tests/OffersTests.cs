@@ -5,7 +5,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>J15: the main menu's SMS offers, and the billing results that only these tests' own calls can give.</summary>
+/// <summary>The main menu's SMS offers, and the billing results that only these tests' own calls can give.</summary>
 public class OffersTests {
 	[Theory]
 	[InlineData("GiftShop", "spLabel/Label_2: 您将通过运营商短信支付30元", "GiftBuy_1:021 GiftBuy_2:019 GiftBuy_3:017 GiftBuy_4:018")]

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>J6 quick purchase (TopBar gold and medal boards, SelectAlert) and J8 start a match (StartGame, GameModeBtn, ContinueStreak).</summary>
+/// <summary>Quick purchase (TopBar gold and medal boards, SelectAlert) and starting a match (StartGame, GameModeBtn, ContinueStreak).</summary>
 public class PurchaseTests {
 	static string Text(string path) {
 		return GameObject.Find(path).GetComponent<UILabel>().text;

@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>J16: the ready room — own pilot, matching by streak, the items board, the countdown into the fight.</summary>
+/// <summary>The ready room — own pilot, matching by streak, the items board, the countdown into the fight.</summary>
 public class ReadyRoomTests {
 	/// <summary>A new pilot in the ready room, with stock of the given items and missiles (board indexes).</summary>
 	static Player Room(int[] items, int[] missiles, int streak = 0) {

@@ -3,7 +3,7 @@ using System.IO;
 using UnityEngine;
 using Xunit;
 
-/// <summary>J9 and J10: the plane and arms shops, reached from the root menu, and the rules of buying, choosing, upgrading and evolving.</summary>
+/// <summary>The plane and arms shops, reached from the root menu, and the rules of buying, choosing, upgrading and evolving.</summary>
 public class ShopTests {
 	const string Plane = "label UI Root/Panel/PlaneShop/";
 	const string Arms = "label UI Root/Panel/ArmsShop/";

@@ -3,7 +3,7 @@ using System.IO;
 using UnityEngine;
 using Xunit;
 
-/// <summary>J11-J14 and SendToSDK: the store, reached from the root menu, and the rules of its boards.</summary>
+/// <summary>The store and SendToSDK, reached from the root menu, and the rules of its boards.</summary>
 public class StoreTests {
 	const string Shop = "label UI Root/Panel/ShopMenu/";
 	const string Consumables = Shop + "BoardConsumables/";

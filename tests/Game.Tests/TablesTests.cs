@@ -1,7 +1,7 @@
 using System.Globalization;
 using Xunit;
 
-/// <summary>J19: every table is reached by name and read by row and column.</summary>
+/// <summary>Every table is reached by name and read by row and column.</summary>
 public class TablesTests {
 	[Fact]
 	public void EachTableNameGivesItsTableAndReadsByRowAndColumn() {

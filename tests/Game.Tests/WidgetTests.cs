@@ -4,7 +4,7 @@ using ProbesEnvironment;
 using UnityEngine;
 using Xunit;
 
-/// <summary>J20: the widgets and prototypes, each built into a fresh game as a scene holds it and run by the engine's frames.</summary>
+/// <summary>The widgets and prototypes, each built into a fresh game as a scene holds it and run by the engine's frames.</summary>
 public class WidgetTests {
 	/// <summary>A fresh game (the login scene) with these objects built in, as the engine builds a scene.</summary>
 	static Player Fresh(System.Action build) {
