@@ -44,7 +44,7 @@ public class FightTests {
 	}
 
 	[Fact]
-	public void J17_CountdownFireHitsMissileItemsAndEnemyFireUntilTheLossIsPaidAndSaved() {
+	public void CountdownFireHitsMissileItemsAndEnemyFireUntilTheLossIsPaidAndSaved() {
 		Player p = Play.NewPilot();
 		Globle.allItems[0]._num = Globle.allItems[2]._num = 3;
 		p.Run("click FightBtn", "wait 0.1", "click ItemBtn0", "click ItemBtn2", "click ConfirmBtn", "wait 6", "click GoFightBtn", "wait 4");
@@ -103,7 +103,7 @@ public class FightTests {
 	}
 
 	[Fact]
-	public void J18_AfterALossTheGiftOffersOrderUnpaidThenTheScorePanelAndTheReadyRoom() {
+	public void AfterALossTheGiftOffersOrderUnpaidThenTheScorePanelAndTheReadyRoom() {
 		Player p = Play.NewPilot().Run("click FightBtn", "wait 6", "click GoFightBtn", "wait 64");
 		Assert.Contains("balancePanel/ResultText: 失 败", Screen(p));
 		int star = Globle.star;

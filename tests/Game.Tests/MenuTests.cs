@@ -14,7 +14,7 @@ public class MenuTests {
 	}
 
 	[Fact]
-	public void J1_NewPilotNamesHimselfAndReachesTheMainMenuWithEveryTableLoaded() {
+	public void NewPilotNamesHimselfAndReachesTheMainMenuWithEveryTableLoaded() {
 		Player player = Play.Start().Run("tap", "screen");
 		Assert.Contains("sprite UI Root/Panel/inPutName/confirm: confirm", player.Output());
 
@@ -34,7 +34,7 @@ public class MenuTests {
 	}
 
 	[Fact]
-	public void J2_ReturningPilotGoesStraightToTheMenuWithHisSavedProfile() {
+	public void ReturningPilotGoesStraightToTheMenuWithHisSavedProfile() {
 		string prefs = Play.NewPrefs();
 		Player first = Play.NewPilot(prefs);
 		Globle.gold = 120;
@@ -60,7 +60,7 @@ public class MenuTests {
 	}
 
 	[Fact]
-	public void J3_MainMenuShowsThePilotKeepsTheCurrenciesAndOpensTheInfoPanel() {
+	public void MainMenuShowsThePilotKeepsTheCurrenciesAndOpensTheInfoPanel() {
 		Player player = Play.NewPilot().Clear().Run("screen");
 		foreach (string line in new[] {
 			"label UI Root/Panel/MainView/NamePlate/PilotName: Ace", "sprite UI Root/Panel/MainView/Rank: Rank_000",
@@ -88,7 +88,7 @@ public class MenuTests {
 	}
 
 	[Fact]
-	public void J4_RootMenuLoadsEachSceneWithItsButtonDisabled() {
+	public void RootMenuLoadsEachSceneWithItsButtonDisabled() {
 		Player player = Play.NewPilot().Clear();
 		foreach (string[] step in new[] { new[] { "Invite", "Invite" }, new[] { "Main", "IndexScene" },
 			new[] { "Arms", "ArmsShop" }, new[] { "Plane", "PlaneShop" }, new[] { "Shop", "Store" }, new[] { "Main", "IndexScene" } }) {
@@ -99,7 +99,7 @@ public class MenuTests {
 	}
 
 	[Fact]
-	public void J4_MailPanelShowsItsCellsReceivesAllAndClosesRestoringTheButtons() {
+	public void MailPanelShowsItsCellsReceivesAllAndClosesRestoringTheButtons() {
 		Player player = Play.NewPilot().Clear().Run("click Mail", "wait 0.1", "screen");
 		for (int i = 0; i < 3; i++) {
 			Assert.Contains("label UI Root/Panel/MailPanel(Clone)/MailList/cell" + i + "/MailTitle: title0" + i, player.Output());
@@ -118,7 +118,7 @@ public class MenuTests {
 	}
 
 	[Fact]
-	public void J5_SettingsStartFromTheFlagsAndEachToggleAndButtonDoesItsPart() {
+	public void SettingsStartFromTheFlagsAndEachToggleAndButtonDoesItsPart() {
 		Player player = Play.NewPilot().Run("click SettingBtn", "wait 0.1");
 		bool[] flags = { Globle.set_a, Globle.set_b, Globle.set_c, Globle.set_d, Globle.set_e, Globle.set_f, Globle.set_g, Globle.set_h };
 		for (int i = 0; i < 8; i++) {
@@ -156,7 +156,7 @@ public class MenuTests {
 	}
 
 	[Fact]
-	public void J7_PhonePanelCallsAndCloses() {
+	public void PhonePanelCallsAndCloses() {
 		Player player = Play.NewPilot().Clear().Run("click PhoneBtn", "screen", "click Call");
 		Assert.Contains("sprite UI Root/Phone(Clone)/Call: Call", player.Output());
 		Assert.EndsWith("android: call ", player.Output());

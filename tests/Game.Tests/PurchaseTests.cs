@@ -22,7 +22,7 @@ public class PurchaseTests {
 	}
 
 	[Fact]
-	public void J6_GoldBoardRefusesTooFewMedalsAndMedalBoardOrdersEachPayCodeUnpaid() {
+	public void GoldBoardRefusesTooFewMedalsAndMedalBoardOrdersEachPayCodeUnpaid() {
 		// The power board has no rows: it opens empty over the menu and closes.
 		Player player = Play.NewPilot().Clear().Run("click PowerBtn", "screen");
 		Assert.DoesNotContain("Exception", player.Output());
@@ -73,7 +73,7 @@ public class PurchaseTests {
 	}
 
 	[Fact]
-	public void J8_FightAndModeOneGoToTheReadyRoomAndALostStreakOffersARevive() {
+	public void FightAndModeOneGoToTheReadyRoomAndALostStreakOffersARevive() {
 		Player player = Play.NewPilot().Clear().Run("click FightBtn");
 		Assert.Contains("scene: ReadyRoomScene", player.Output());
 		player = Play.NewPilot().Clear().Run("click Btn01");

@@ -19,7 +19,7 @@ public class ReadyRoomTests {
 	}
 
 	[Fact]
-	public void J16_MatchesAnOpponentEquipsAndCountsDownIntoTheFight() {
+	public void MatchesAnOpponentEquipsAndCountsDownIntoTheFight() {
 		Player player = Play.NewPilot().Run("click FightBtn", "wait 0.1");
 		string room = Screen(player);
 		Assert.Contains("sprite UI Root/Panel/ReadyRoom/Rank: Rank_000", room);

@@ -20,7 +20,7 @@ public class ShopTests {
 	}
 
 	[Fact]
-	public void J9PlaneShopFiltersByRankBuysWithGoldAndChoosesThePlaneInUse() {
+	public void PlaneShopFiltersByRankBuysWithGoldAndChoosesThePlaneInUse() {
 		string prefs = Play.NewPrefs();
 		string output = NewPilotIn("Plane", prefs).Run("screen", "quit").Output();
 		Assert.Contains("scene: PlaneShop", output);
@@ -57,7 +57,7 @@ public class ShopTests {
 	}
 
 	[Fact]
-	public void J10ArmsShopBuysWithMedalsEquipsAndUpgradesTheGun() {
+	public void ArmsShopBuysWithMedalsEquipsAndUpgradesTheGun() {
 		string prefs = Play.NewPrefs();
 		Player player = NewPilotIn("Arms", prefs).Run("screen");
 		string output = player.Output();

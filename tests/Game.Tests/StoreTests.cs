@@ -31,7 +31,7 @@ public class StoreTests {
 	}
 
 	[Fact]
-	public void J11TabsSwitchBoardsAndConsumablesBuyOneOrTenForGoldAndDoubleGoldForMedals() {
+	public void TabsSwitchBoardsAndConsumablesBuyOneOrTenForGoldAndDoubleGoldForMedals() {
 		Player player = NewPilotInStore();
 		Assert.Contains("scene: Store", player.Output());
 		Assert.Contains("click refused: Consumables is disabled", player.Clear().Run("click Consumables").Output());
@@ -69,7 +69,7 @@ public class StoreTests {
 	}
 
 	[Fact]
-	public void J12MissilesBuyOneOrTenForGold() {
+	public void MissilesBuyOneOrTenForGold() {
 		Player player = NewPilotInStore().Run("click Missile");
 		string output = Screen(player, "click Missile_B", "click MissileTen");
 		Shows(Missiles + "MissileName: 减速弹", output);
@@ -85,7 +85,7 @@ public class StoreTests {
 	}
 
 	[Fact]
-	public void J13GiftPacksListTheirContentsPayInMedalsAndShortfallOpensTheMedalBoard() {
+	public void GiftPacksListTheirContentsPayInMedalsAndShortfallOpensTheMedalBoard() {
 		Player player = NewPilotInStore().Run("click Gifts");
 		string output = Screen(player, "click BoardGifts/ConsumablesUp_G");
 		Shows(Gifts + "ConsumablesName: 导弹礼包", output);
@@ -112,7 +112,7 @@ public class StoreTests {
 	}
 
 	[Fact]
-	public void J14SuppliesBoardShowsFourteenCellsWithTitlesTextsPricesAndCostTypes() {
+	public void SuppliesBoardShowsFourteenCellsWithTitlesTextsPricesAndCostTypes() {
 		string output = Screen(NewPilotInStore());
 		Shows("Grid/cell1/Title: supply0", output);
 		Shows("Grid/cell1/Contain: supply0", output);
