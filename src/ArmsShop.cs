@@ -116,7 +116,7 @@ public class ArmsShop : MonoBehaviour
         _armChoosed = (GunData)_armsCurrent[0];
         _level = 1;
         _cellOnShow = 1;
-        initPlaneCells(_armsCurrent.Count,1);
+        initArmCells(_armsCurrent.Count,1);
 
 	}
     //筛选器剔除当前不显示的枪
@@ -146,7 +146,7 @@ public class ArmsShop : MonoBehaviour
         }
     }
     //重新绘制枪列表
-    private void initPlaneCells(int count, int lv)
+    private void initArmCells(int count, int lv)
     {
         // The old list is found by name and destroyed, so the new one must keep the name
         // "ArmsPoolAll" or lists pile up.
@@ -199,7 +199,7 @@ public class ArmsShop : MonoBehaviour
 				item.GetComponent<ArmCell>().initCell("0",0,false);
 			}
 		}
-        grid.GetComponent<UIGrid>().repositionNow = true;
+        grid.repositionNow = true;
         grid.transform.localPosition = Vector3.zero;
         //列表的第一个高亮
 		_cellHighLight.transform.localPosition = GameObject.Find(string.Format("ArmsPoolAll/Grid/cell{0}",1)).transform.localPosition+ GameObject.Find("ArmsPoolAll/Grid").transform.localPosition;
@@ -303,7 +303,7 @@ public class ArmsShop : MonoBehaviour
 		_armChoosed = (GunData)_armsCurrent[0];
 
         //重绘UiCell
-        initPlaneCells(_armsCurrent.Count,_level);
+        initArmCells(_armsCurrent.Count,_level);
 
 	}
 	void guideClicked(GameObject obj)
@@ -316,14 +316,14 @@ public class ArmsShop : MonoBehaviour
 		gunOverload.SetActive(false);
 		gunLevelup.SetActive(false);
 		gunFire.SetActive(false);
-        int id = int.Parse(obj.tag); 
+        int cellIndex = int.Parse(obj.tag); 
         // Re-clicking the shown cell does nothing, and placeholder cells beyond the list are
         // ignored by the next check.
-        if (_cellOnShow == id) { return; }
-        if (id > _armsCurrent.Count) { return; }
+        if (_cellOnShow == cellIndex) { return; }
+        if (cellIndex > _armsCurrent.Count) { return; }
 		_cellHighLight.transform.localPosition = obj.transform.localPosition+ GameObject.Find("ArmsPoolAll/Grid").transform.localPosition;
-        _cellOnShow = id;
-		_armChoosed = (GunData)_armsCurrent[id - 1];
+        _cellOnShow = cellIndex;
+		_armChoosed = (GunData)_armsCurrent[cellIndex - 1];
         creatArmModel(_armChoosed._modelId);
     }
 

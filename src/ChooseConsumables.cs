@@ -75,8 +75,8 @@ public class ChooseConsumables : MonoBehaviour
 		_selection = (int.Parse (obj.tag)) - 1;
 		changeSelection (obj.GetComponent<UIButton> ().normalSprite);
 	}
-    private void changeSelection(string  _nam) {
-		_consumablesOnshow.spriteName = _nam;
+    private void changeSelection(string  spriteName) {
+		_consumablesOnshow.spriteName = spriteName;
 		string _name = string.Empty;
 		string _des = string.Empty;
 		if (_selection < 5) {

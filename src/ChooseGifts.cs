@@ -11,7 +11,7 @@ public class ChooseGifts : MonoBehaviour {
 	public UIButton confirmBtn;
 
 	private UISprite _hightLightFrame;
-	private UISprite _consumablesOnshow;
+	private UISprite _giftOnshow;
 
 	private UIAtlas atlas;
 	private UIAtlas itemsAtlas;
@@ -45,11 +45,11 @@ public class ChooseGifts : MonoBehaviour {
 		_hightLightFrame.MakePixelPerfect ();
 		_hightLightFrame.transform.localPosition = GameObject.Find ("BoardGifts/ConsumablesUp_A").transform.localPosition;
 		
-		_consumablesOnshow = NGUITools.AddSprite (_board, itemsAtlas, "Item11012");
-		_consumablesOnshow.name = "MissileOnshow";
-		_consumablesOnshow.MakePixelPerfect ();
-		_consumablesOnshow.transform.localPosition = new Vector3(360,75,0);
-		_consumablesOnshow.transform.localScale = new Vector3(1.2f,1.2f,1);
+		_giftOnshow = NGUITools.AddSprite (_board, itemsAtlas, "Item11012");
+		_giftOnshow.name = "MissileOnshow";
+		_giftOnshow.MakePixelPerfect ();
+		_giftOnshow.transform.localPosition = new Vector3(360,75,0);
+		_giftOnshow.transform.localScale = new Vector3(1.2f,1.2f,1);
 		
 		changeSelection ("Item11012",0);
 	}
@@ -59,9 +59,9 @@ public class ChooseGifts : MonoBehaviour {
 		_selection = (int.Parse(obj.tag))-1;
 		changeSelection (obj.GetComponent<UIButton> ().normalSprite,int.Parse(obj.tag)-1);
 	}
-	private void changeSelection(string  _nam ,int _tag){
-		choosedGift = allGifts [_tag];
-		_consumablesOnshow.spriteName = _nam;
+	private void changeSelection(string  spriteName ,int giftIndex){
+		choosedGift = allGifts [giftIndex];
+		_giftOnshow.spriteName = spriteName;
 		string _name=string.Empty;
 		_name = choosedGift.name;
 		_cost = choosedGift.costMoney;
@@ -74,8 +74,8 @@ public class ChooseGifts : MonoBehaviour {
 		foreach(Transform child in showGifts.transform){
 			Destroy(child.gameObject);
 		}
-		if (_tag < 4) {
-			UISprite gem=NGUITools.AddSprite(showGifts,ui_bAtlas,"medalshop_icon_gold_"+(4-_tag));
+		if (giftIndex < 4) {
+			UISprite gem=NGUITools.AddSprite(showGifts,ui_bAtlas,"medalshop_icon_gold_"+(4-giftIndex));
 			gem.name="gold";
 			gem.MakePixelPerfect();
 			gem.transform.localPosition=new Vector3(360,-45,0);
@@ -96,7 +96,7 @@ public class ChooseGifts : MonoBehaviour {
 			num.fontStyle = FontStyle.Normal;
 			num.trueTypeFont = Resources.Load ("Atlas/fly", typeof(Font)) as Font;
 			num.transform.localPosition=new Vector3(360,-95,0);
-			if(_tag==3){
+			if(giftIndex==3){
 					gem.transform.localPosition=new Vector3(325,-45,0);
 					frame.transform.localPosition=new Vector3(325,-45,0);
 					num.transform.localPosition=new Vector3(325,-95,0);
@@ -167,7 +167,7 @@ public class ChooseGifts : MonoBehaviour {
 			}
 			if (_lbls [i].name == "ConsumablesCost") {
 					_lbls [i].text = _cost.ToString();
-				if(_tag==3){
+				if(giftIndex==3){
 					_lbls [i].text = _cost.ToString()+"  (限一次)";
 				}
 			}

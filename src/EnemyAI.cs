@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Enemy firing and shell timing, and the player's dodge chance. Hit rates, buffs and shell odds
-/// all scale with Globle.currentStreak.
+/// Enemy firing and shell timing, and the enemy's chance to dodge the player's missiles. Hit
+/// rates, buffs and shell odds all scale with Globle.currentStreak.
 /// </summary>
 public class EnemyAI : MonoBehaviour {
 
@@ -186,8 +186,8 @@ public class EnemyAI : MonoBehaviour {
 	void enemyShellFight(){
 		Debug.Log("enemyShellFight");
 		shellUseTime = Time.time + 12;
-		// This reaches 1 once the streak is at least 10. Below that, a super shell fires with
-		// chance 0.5 + 0.05 × streak. From a streak of 10 on, the normal shell is used instead,
+		// This reaches 1 once the streak is at least 10. Below that, a normal shell fires with
+		// chance 0.5 + 0.05 × streak. From a streak of 10 on, the super shell is used instead,
 		// with chance 0.25 + 0.025 × streak (0.5 at a streak of 10).
 		float randomGetDodgeOrDamagerProb = 0.5f + 0.05f * Globle.currentStreak;
 		if(randomGetDodgeOrDamagerProb>= 1){

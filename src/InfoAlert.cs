@@ -32,10 +32,10 @@ public class InfoAlert : MonoBehaviour {
 		}
 
 		int tempDamage = (int)(tempGunData._damage * (1 + tempGunData._lv_b * tempGunData._lv_b_up));
-		int tempPfHp = (int)(tempPlaneData._hp * (1 + tempPlaneData._lv_b * tempPlaneData._lv_b_up));
+		int tempPlaneHp = (int)(tempPlaneData._hp * (1 + tempPlaneData._lv_b * tempPlaneData._lv_b_up));
 		int tempBulletHarm = items.Instance().getInt(int.Parse(tempPlaneData._missilrId)-11001,"itemDamager");
 			
-		tempStr = string.Format ("{0}\n{1}\n{2}",tempDamage,tempBulletHarm,tempPfHp);
+		tempStr = string.Format ("{0}\n{1}\n{2}",tempDamage,tempBulletHarm,tempPlaneHp);
 		attribute.text = tempStr;
 		
 		string tempVictory = string.Format ("胜{0}负{1}",Globle.win,Globle.lose);

@@ -332,7 +332,7 @@ public class LoginGame : MonoBehaviour {
 		canGoIn = true;
 	}
 	
-	private void loardAtlas(){
+	private void loadAtlas(){
 		StartCoroutine (LoadALLGameObject (PathURL + "UI.assetbundle"));
 	}
 	

@@ -180,7 +180,7 @@ public class PlaneShop : MonoBehaviour
 		}
 		
 		//move to origin;
-		grid.GetComponent<UIGrid>().repositionNow = true;
+		grid.repositionNow = true;
 		grid.transform.localPosition = Vector3.zero;
 		
 		//init selected frame
@@ -251,18 +251,18 @@ public class PlaneShop : MonoBehaviour
 		Texture image = Resources.Load("Models/plane/planemap/" + material,typeof(Texture)) as Texture;
 		mat.mainTexture = image;
 		
-		GameObject _effects = Resources.Load(string.Format("Models/plane/planeeffects/{0}",_id),typeof(GameObject)) as GameObject;
-		GameObject _effectsPrefab = Instantiate(_effects) as GameObject;
-		_effectsPrefab.transform.parent = modeLayerObj.transform;
-		_effectsPrefab.transform.localPosition = Vector3.zero;
-		_effectsPrefab.transform.localRotation = new Quaternion(-180f,0,0,0);
-		_effectsPrefab.transform.localScale = new Vector3(0.4f,0.4f,0.4f);
-		_effectsPrefab.tag = "model";
+		GameObject effectsPrefab = Resources.Load(string.Format("Models/plane/planeeffects/{0}",_id),typeof(GameObject)) as GameObject;
+		GameObject effects = Instantiate(effectsPrefab) as GameObject;
+		effects.transform.parent = modeLayerObj.transform;
+		effects.transform.localPosition = Vector3.zero;
+		effects.transform.localRotation = new Quaternion(-180f,0,0,0);
+		effects.transform.localScale = new Vector3(0.4f,0.4f,0.4f);
+		effects.tag = "model";
 		
 		// This searches the whole scene, not only the new prefab, for the line and impact objects.
-		GameObject[] _planePrefabAll = FindObjectsOfType<GameObject>();
+		GameObject[] sceneObjects = FindObjectsOfType<GameObject>();
 		
-		foreach(Transform tf in _effectsPrefab.transform) {
+		foreach(Transform tf in effects.transform) {
 			if(tf.name == _id) {
 				tf.gameObject.renderer.material = mat;
 			}
@@ -270,16 +270,16 @@ public class PlaneShop : MonoBehaviour
 				tf.gameObject.SetActive(false);
 			}
 		}
-		for(int i = 0; i < _planePrefabAll.Length; i++) {
-			if(_planePrefabAll[i].name == "Line001" || _planePrefabAll[i].name == "Line002" || _planePrefabAll[i].name == "Line003")
+		for(int i = 0; i < sceneObjects.Length; i++) {
+			if(sceneObjects[i].name == "Line001" || sceneObjects[i].name == "Line002" || sceneObjects[i].name == "Line003")
 			{
-				_planePrefabAll[i].SetActive(true);
-				foreach(Transform tf in _planePrefabAll[i].transform) {
+				sceneObjects[i].SetActive(true);
+				foreach(Transform tf in sceneObjects[i].transform) {
 					tf.gameObject.renderer.material = mat;
 				}
 			}
-			else if(_planePrefabAll[i].name == "ImpactObj"){
-				_planePrefabAll[i].SetActive(false);
+			else if(sceneObjects[i].name == "ImpactObj"){
+				sceneObjects[i].SetActive(false);
 			}
 		}
 		

@@ -64,7 +64,7 @@ public class QuickPurchase : MonoBehaviour {
 			break;
 		}
 		
-		UILabel title = GameObject.Find("Board/QuickTitle").GetComponent<UILabel>() as UILabel;
+		UILabel title = GameObject.Find("Board/QuickTitle").GetComponent<UILabel>();
 		title.text = t;
 		for(int i = 0;i<num;i++)
 		{

@@ -23,7 +23,7 @@ public	class	ReadLine	:	MonoBehaviour
 	private	string	_FileLocation;
 	string	_data;
 	Vector3[]	linePoints;
-	int		index;
+	int		pointCount;
 	int		i;
 	UserData	myData	=	new	UserData();
 	// Use this for initialization
@@ -43,8 +43,8 @@ public	class	ReadLine	:	MonoBehaviour
 		Debug.Log(_info);
 		_data	=	_info;
 		myData	=	(UserData)DeserializeObject(_data);
-		index			=	myData._iUser.Length;
-		linePoints		=	new	Vector3[index];
+		pointCount			=	myData._iUser.Length;
+		linePoints		=	new	Vector3[pointCount];
 		for(i	=	0;	i	<	myData._iUser.Length;	i++)
 		{
 			linePoints[i].x	=	myData._iUser[i].PosX;
@@ -55,19 +55,19 @@ public	class	ReadLine	:	MonoBehaviour
 	
 	void	drawPoint()
 	{
-		for(i	=	0;	i	<	index;	i++)
+		for(i	=	0;	i	<	pointCount;	i++)
 		{
 			GameObject	go	=	new	GameObject();
 			go.AddComponent("PathNode");
 			go.name				=	i	+	string.Empty;
 			go.transform.position=	new	Vector3(linePoints[i].x,linePoints[i].y,0);
 		}
-		for(i	=	0;	i	<	index;	i++)
+		for(i	=	0;	i	<	pointCount;	i++)
 		{
 			GameObject	go	=	GameObject.Find(string.Empty	+	i);
 			PathNode pn 	= 	go.GetComponent<PathNode>();
 			pn.m_parent		=	go.GetComponent<PathNode>();
-			if(i	==	index	-	1)
+			if(i	==	pointCount	-	1)
 			{
 				pn.m_next	=	GameObject.Find("0").GetComponent<PathNode>();
 			}
@@ -77,9 +77,9 @@ public	class	ReadLine	:	MonoBehaviour
 			}
 		}
 		Move	mv	=	gameObject.GetComponent<Move>();
-		Move	mv1	=	gameObject.GetComponent<sensor>().enemy.GetComponent<Move>();
+		Move	enemyMove	=	gameObject.GetComponent<sensor>().enemy.GetComponent<Move>();
 		mv.m_currentNode	=	GameObject.Find("0").GetComponent<PathNode>();
-		mv1.m_currentNode	=	GameObject.Find("0").GetComponent<PathNode>();
+		enemyMove.m_currentNode	=	GameObject.Find("0").GetComponent<PathNode>();
 	}
 	
 	private	object	DeserializeObject(string	pXmlizedString)

@@ -9,7 +9,7 @@ public class StartGame : MonoBehaviour {
 	void OnClick() {
 		if (Globle.lastFight == 0 && Globle.currentStreak > 0) {
 			GameObject obj = Resources.Load ("Prefab/ContinueStreak", typeof(GameObject)) as GameObject;
-			GameObject _alertObj =(GameObject) Instantiate(obj) as GameObject;
+			GameObject _alertObj =(GameObject) Instantiate(obj);
 			// Parented two levels up so the prompt sits above this button's panel; scale and
 			// position are set after the reparent.
 			_alertObj.transform.parent = transform.parent.transform.parent;

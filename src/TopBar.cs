@@ -33,7 +33,7 @@ public class TopBar : MonoBehaviour {
 	{
 		// powerClicked, goldClicked and moneyClicked differ only in the reset code 1, 2 or 3;
 		// powerClicked calls reset before reparenting, the others after.
-		GameObject _alertObj =(GameObject) Instantiate(quickPurchaseObj) as GameObject;
+		GameObject _alertObj =(GameObject) Instantiate(quickPurchaseObj);
 		QuickPurchase _qu = _alertObj.GetComponent<QuickPurchase> ();
 		_qu.reset (1);
 
@@ -45,7 +45,7 @@ public class TopBar : MonoBehaviour {
 
 	void goldClicked()
 	{
-		GameObject _alertObj =(GameObject) Instantiate(quickPurchaseObj) as GameObject;
+		GameObject _alertObj =(GameObject) Instantiate(quickPurchaseObj);
 		_alertObj.transform.parent = transform.parent.transform.parent;
 		_alertObj.transform.localScale = new Vector3 (1, 1, 1);
 		_alertObj.transform.localPosition = new Vector3 (0, 0, 0);
@@ -56,7 +56,7 @@ public class TopBar : MonoBehaviour {
 	void moneyClicked()
 	{
 		Debug.Log ("moneyClicked");
-		GameObject _alertObj = (GameObject)Instantiate (quickPurchaseObj) as GameObject;
+		GameObject _alertObj = (GameObject)Instantiate (quickPurchaseObj);
 		_alertObj.transform.parent = transform.parent.transform.parent;
 		_alertObj.transform.localScale = new Vector3 (1, 1, 1);
 		_alertObj.transform.localPosition = new Vector3 (0, 0, 0);
@@ -68,7 +68,7 @@ public class TopBar : MonoBehaviour {
 	{
 		// The toggles are found by name across the whole scene, so the settings prefab must be
 		// instantiated first; a second open panel would make the lookup ambiguous.
-		GameObject obj = (GameObject)Instantiate (settingObj) as GameObject;
+		GameObject obj = (GameObject)Instantiate (settingObj);
 		obj.transform.parent = transform.parent;
 		obj.transform.localPosition = new Vector3 (0, 0, 0);
 		obj.transform.localScale = new Vector3 (1, 1, 1);
@@ -109,7 +109,7 @@ public class TopBar : MonoBehaviour {
 
 	void phoneClicked()
 	{
-		GameObject obj = (GameObject)Instantiate (phoneObj) as GameObject;
+		GameObject obj = (GameObject)Instantiate (phoneObj);
 		obj.transform.parent = transform.parent.transform.parent;
 		obj.transform.localScale = new Vector3 (1, 1, 1);
 		obj.transform.localPosition = new Vector3 (0, 0, 0);
@@ -121,7 +121,7 @@ public class TopBar : MonoBehaviour {
 		if (Application.platform == RuntimePlatform.Android) {
 			if (Input.GetKeyDown (KeyCode.Escape) && _alertObj == null) {
 				Debug.Log ("back");
-				_alertObj = (GameObject)Instantiate (Resources.Load ("Prefab/SelectAlert") as GameObject) as GameObject;
+				_alertObj = (GameObject)Instantiate (Resources.Load ("Prefab/SelectAlert") as GameObject);
 				_alertObj.transform.parent = transform.parent;
 				_alertObj.transform.localPosition = new Vector3 (0, 0, 0);
 				_alertObj.transform.localScale = new Vector3 (1, 1, 1);

@@ -189,10 +189,10 @@ public class balanceBtn : MonoBehaviour {
 		
 		if(!isWin){
 			if(Globle.currentStreak>1){
-				GameObject tempb_1=Resources.Load("Prefab/ContinueStreak",typeof(GameObject)) as GameObject;
-        		GameObject tempObject_1=Instantiate(tempb_1)as GameObject; 
-			    tempObject_1.transform.parent=GameObject.Find("Anchor").transform;
-			    tempObject_1.transform.localScale=new Vector3(1f,1f,1f);
+				GameObject continueStreakPrefab=Resources.Load("Prefab/ContinueStreak",typeof(GameObject)) as GameObject;
+        		GameObject continueStreakPrompt=Instantiate(continueStreakPrefab)as GameObject; 
+			    continueStreakPrompt.transform.parent=GameObject.Find("Anchor").transform;
+			    continueStreakPrompt.transform.localScale=new Vector3(1f,1f,1f);
 			}else{
 				Application.LoadLevel("ReadyRoomScene");
 			}
@@ -484,9 +484,9 @@ public class balanceBtn : MonoBehaviour {
 		sprite_2.SetActive(true);
 		sprite_3.SetActive(true);
 		
-		UIAtlas traceAltas = Resources.Load("Atlas/UI_C",typeof(UIAtlas))as UIAtlas;
-		UISprite sprite0 = NGUITools.AddSprite(obj, traceAltas, "Frame_Light");
-		sprite0.transform.localPosition=new Vector3(0f,0f,0f);
+		UIAtlas atlas = Resources.Load("Atlas/UI_C",typeof(UIAtlas))as UIAtlas;
+		UISprite frameLight = NGUITools.AddSprite(obj, atlas, "Frame_Light");
+		frameLight.transform.localPosition=new Vector3(0f,0f,0f);
 		
 	}
 	

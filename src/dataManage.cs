@@ -34,10 +34,8 @@ public class dataManage {
 	{
 		lock(lockHelper)
 		{
-		  // global:: is needed because "update" would otherwise bind to a member in scope rather
-		  // than the class.
 		  if(className == "update")
-			return global::update.Instance();
+			return update.Instance();
 		else if(className=="plane2")
 			return    plane2.Instance();
 		else if(className == "plane")

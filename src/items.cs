@@ -224,13 +224,13 @@ public class items : csvDataParent
 	// 获得第num行第typeName的数据
 	public override string get(int num, string typeName)
 	{
-		int keynum = getTypeNum(typeName);
-		if(keynum == -1)
+		int keyNum = getTypeNum(typeName);
+		if(keyNum == -1)
 		{
 			UnityEngine.Debug.Log(typeName + "   " + num + "  error");
 			return "-1";
 		}
-		return _DataArray[num, keynum];
+		return _DataArray[num, keyNum];
 	
 	}
 	

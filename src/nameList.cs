@@ -1942,12 +1942,12 @@ public class nameList : csvDataParent
 	public override void print()
 	{
 		int rows = _DataArray.GetLength(0);
-		int classes = _DataArray.GetLength(1);
+		int col = _DataArray.GetLength(1);
 		
 		for(int i = 0; i < rows; ++i)
 		{
 			string logStr = i + "row: ";
-			for(int j = 0; j < classes; ++j)
+			for(int j = 0; j < col; ++j)
 			{
 				logStr = logStr + _DataArray[i, j] + " ";
 			}

@@ -81,7 +81,7 @@ public class sensor : MonoBehaviour
 	private GameObject enemyFire;
 	public int shellHitMark=0;
 	
-	private int bEnemyScaleAdd=1;
+	private int missileRunState=1;
 	
 	public GameObject mainCamera;
 	private Matrix4x4 originalProjection;
@@ -199,7 +199,7 @@ public class sensor : MonoBehaviour
 		planefireS = GameObject.Find("planefire-S");
 		planefireS.SetActive(false);
 		// Must run after the three planefire references are cached just above, because
-		// ParticleScale reads them. The enemy is also scaled to 4 two lines earlier, so the
+		// ParticleScale reads them. The enemy is also scaled to 4 earlier in Start, so the
 		// particles are scaled to match.
 		ParticleScale(4);
 		GameObject.FindWithTag("model").renderer.material.mainTexture=(Texture)Resources.Load("Models/plane/planemap/"+m_fightManager.enemyPlane.chartletId);
@@ -398,7 +398,7 @@ public class sensor : MonoBehaviour
 			if(Input.GetKeyDown(KeyCode.Escape) && alertObj == null)
 			{
 				Debug.Log("back");
-				GameObject obj=alertObj=Instantiate((Object)Resources.Load("Prefab/SelectAlert") as GameObject) as GameObject;
+				GameObject obj=alertObj=Instantiate(Resources.Load("Prefab/SelectAlert") as GameObject) as GameObject;
             	obj.transform.parent = GameObject.Find("Anchor").transform;
             	obj.transform.localPosition = new Vector3(0,0,0);
             	obj.transform.localScale = new Vector3(1, 1, 1);
@@ -408,16 +408,16 @@ public class sensor : MonoBehaviour
 		
 		
 		DodgerControl enemyDodgerControl = enemy.GetComponent<DodgerControl>();
-		// bEnemyScaleAdd 2 means a missile run has finished, by a hit, a timeout or Balance. Once
+		// missileRunState 2 means a missile run has finished, by a hit, a timeout or Balance. Once
 		// shellHit is cleared, the aim sprite and the enemy turn speed are restored and the camera
 		// speed is reset to 150 before normal following resumes.
-		if(!shellHit&&bEnemyScaleAdd==2){
+		if(!shellHit&&missileRunState==2){
 			GameObject shellaim1 = GameObject.Find("aimPoint1");
 			if(shellaim1)shellaim1.GetComponent<UISprite>().spriteName = "point_003";
 			shellAimObj.SetActive(false);
 			Debug.Log(turnSpeedMark);
 			enemyDodgerControl.TurnSpeed = turnSpeedMark;
-			bEnemyScaleAdd = 1;
+			missileRunState = 1;
 			speed = 150;
 		}
 		// Destroying a leftover missile here means none stays on screen after the missile camera
@@ -476,7 +476,7 @@ public class sensor : MonoBehaviour
 			
 			print("speed");
 			Debug.Log(speed);
-			if(bEnemyScaleAdd==1){
+			if(missileRunState==1){
 				// The hit resolves once the camera is within 20 units or speed reaches 255. Speed
 				// starts at 150 and gains 150 per second, so it reaches 255 after 0.7 s at most.
 				if(speed>=255||dist<20){
@@ -490,9 +490,9 @@ public class sensor : MonoBehaviour
 						m_fightManager.hpCut(m_fightManager.shellHit);
 						mineAttack(""+Mathf.FloorToInt(m_fightManager.shellHit));
 						Destroy(shell);
-						// Damage is applied once only, because bEnemyScaleAdd 2 stops this branch
+						// Damage is applied once only, because missileRunState 2 stops this branch
 						// from running again.
-						bEnemyScaleAdd = 2;
+						missileRunState = 2;
 					}else{
 						if(Globle.set_a && !GameObject.Find("missileMissing").GetComponent<AudioSource>().isPlaying){
 							GameObject.Find("missileMissing").GetComponent<AudioSource>().Play();
@@ -513,7 +513,7 @@ public class sensor : MonoBehaviour
 				// 270, 0.8 s after launch.
 				if(speed>=270&&shellHitMark==4){
 					shellAimObj.SetActive(false);
-					bEnemyScaleAdd = 2;
+					missileRunState = 2;
 				}
 				
 				speed+=Time.deltaTime * 150;
@@ -728,16 +728,16 @@ public class sensor : MonoBehaviour
 		}
 		// HP ratios are clamped at 0 so bars and percentages never go negative. They are not
 		// clamped above 1.
-		float x = m_fightManager.minePlane.nowHp/m_fightManager.minePlane.maxHp;
+		float mineHp = m_fightManager.minePlane.nowHp/m_fightManager.minePlane.maxHp;
 		float enemyHp = m_fightManager.enemyPlane.nowHp/m_fightManager.enemyPlane.maxHp;
-		if(x<0)x=0;
+		if(mineHp<0)mineHp=0;
 		if(enemyHp<0)enemyHp=0;
 		if(m_fightManager.minePlane.nowHp<m_fightManager.minePlane.maxHp&&m_fightManager.minePlane.nowHp>0){
 			mineHpCursor.SetActive(true);
 			// The player's cursor moves right as HP falls, over 440 px plus a 10 px margin. The
 			// enemy cursor moves with the remaining HP over 432 px. Example: player at half HP
 			// puts the cursor at 230.
-			mineHpCursor.transform.localPosition = new Vector3(440*(1-x)+10,0,0);
+			mineHpCursor.transform.localPosition = new Vector3(440*(1-mineHp)+10,0,0);
 		}else{
 			mineHpCursor.SetActive(false);
 		}
@@ -763,8 +763,8 @@ public class sensor : MonoBehaviour
 		
 		
 		enemyHpBar_s.GetComponent<UISlider>().value = enemyHp;
-		mineFore.GetComponent<UISprite>().fillAmount = x;
-		mineShowBar.GetComponent<HpBarAct>().now = x;
+		mineFore.GetComponent<UISprite>().fillAmount = mineHp;
+		mineShowBar.GetComponent<HpBarAct>().now = mineHp;
 		if(mineShowBar.GetComponent<HpBarAct>().foreValue>mineFore.GetComponent<UISprite>().fillAmount&&!mineShowBar.activeSelf){
 			mineShowBar.SetActive(true);
 			mineShowBar.GetComponent<HpBarAct>().speed = (mineShowBar.GetComponent<HpBarAct>().foreValue-mineFore.GetComponent<UISprite>().fillAmount)*m_fightManager.minePlane.maxHp;
@@ -774,11 +774,11 @@ public class sensor : MonoBehaviour
 			mineShowBar.SetActive(false);
 		}
 		
-		mineHpRate.GetComponent<UILabel>().text = ""+Mathf.FloorToInt(x*100)+"%";
+		mineHpRate.GetComponent<UILabel>().text = ""+Mathf.FloorToInt(mineHp*100)+"%";
 		
 		enemyHpRate.GetComponent<UILabel>().text = ""+Mathf.FloorToInt(enemyHp*100)+"%";
 		// The low-health overlay appears at 30% HP or less and is never hidden here.
-		if(x<=0.3&&!lifeSprite.activeSelf){
+		if(mineHp<=0.3&&!lifeSprite.activeSelf){
 			lifeSprite.SetActive(true);
 			lifeSprite.GetComponent<FadeAct>().sprite = lifeSprite.GetComponent<UISprite>();
 		}
@@ -803,7 +803,7 @@ public class sensor : MonoBehaviour
 				GameObject.Find("yanwu2").particleSystem.Play();
 			}
 		}
-		if(x<0.7f&&!gunOverload.activeSelf){
+		if(mineHp<0.7f&&!gunOverload.activeSelf){
 			gunOverload.SetActive(true);
 		}
 	}
@@ -865,7 +865,7 @@ public class sensor : MonoBehaviour
 		shellHit = false;
 		// Ending the fight sets the run-finished flag, so Update restores the camera state on the
 		// next frame.
-		bEnemyScaleAdd = 2;
+		missileRunState = 2;
 		// Progress is saved only after gold and stars have been added above.
 		Globle.saveData();
 	}
@@ -893,10 +893,10 @@ public class sensor : MonoBehaviour
 	
 	public void mineAttack(string hurtStr){
 		Font tempFont = mineName.GetComponent<UILabel>().trueTypeFont;
-		GameObject nameobj = NGUITools.AddChild(mainPanel);
-		nameobj.AddComponent<fontAct>();
-		fontAct fontAct = nameobj.GetComponent<fontAct>();
-		UILabel label = nameobj.AddComponent<UILabel>();
+		GameObject hurtLabelObj = NGUITools.AddChild(mainPanel);
+		hurtLabelObj.AddComponent<fontAct>();
+		fontAct fontAct = hurtLabelObj.GetComponent<fontAct>();
+		UILabel label = hurtLabelObj.AddComponent<UILabel>();
 		label.keepCrispWhenShrunk = UILabel.Crispness.Never;
 		fontAct.label = label;
 		label.GetComponent<UILabel>().depth = 1;
@@ -913,9 +913,9 @@ public class sensor : MonoBehaviour
 			label.GetComponent<UILabel>().color = new Color(232f/255,180f/255,77f/255);
 			label.transform.position = Vector3.zero;
 			label.GetComponent<fontAct>().enabled = false;
-			StartCoroutine(waitDestroy(nameobj,1));
+			StartCoroutine(waitDestroy(hurtLabelObj,1));
 		}else{
-			StartCoroutine(waitDestroy(nameobj,0.5f));
+			StartCoroutine(waitDestroy(hurtLabelObj,0.5f));
 		}
 		
 	}
@@ -1120,12 +1120,12 @@ public class sensor : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// Shakes the view by adding sine offsets to the off-diagonal projection terms for gap seconds,
+	/// Shakes the view by adding sine offsets to the off-diagonal projection terms for duration seconds,
 	/// then restores the default projection.
 	/// </summary>
-	public IEnumerator Shake(float gap){
+	public IEnumerator Shake(float duration){
         timer = Time.time;
-        while(Time.time - timer <= gap)
+        while(Time.time - timer <= duration)
         {
             Matrix4x4 temp = originalProjection;
             // Every frame starts from the saved projection, so the offsets never build up.
@@ -1145,12 +1145,12 @@ public class sensor : MonoBehaviour
 		print("ParticleScale");
 		// The planefire objects are inactive, so GameObject.Find cannot return them. That is why
 		// the references cached in Start are used here, and their inactive emitters included.
-		GameObject[] planes = new GameObject[3];
-		planes[0] = planefireL;
-		planes[1] = planefireM;
-		planes[2] = planefireS;
-		for(int i=0;i<planes.Length;i++){
-			ParticleEmitter[] particles = planes[i].GetComponentsInChildren<ParticleEmitter>(true);
+		GameObject[] planeFires = new GameObject[3];
+		planeFires[0] = planefireL;
+		planeFires[1] = planefireM;
+		planeFires[2] = planefireS;
+		for(int i=0;i<planeFires.Length;i++){
+			ParticleEmitter[] particles = planeFires[i].GetComponentsInChildren<ParticleEmitter>(true);
 			for(int j=0;j<particles.Length;j++){
 				// Particle sizes are rescaled relative to the last applied scale held in
 				// scaleMark, so calling this twice with the same scale changes nothing. Example:
